@@ -1,0 +1,25 @@
+using UnityEngine;
+
+/// <summary>
+/// Spawns one ending ship at the marker's position and rotation each time this object is enabled.
+/// </summary>
+public class InstantiateShip : MonoBehaviour {
+	
+	public Transform EndingShip;
+	public Transform InstantiateShipPOS;
+	
+	private bool _instantiateShip;
+	
+	void OnEnable ()
+	{
+		_instantiateShip = true;
+		
+		if(_instantiateShip)
+		{
+			Transform Ship = Instantiate (EndingShip, new Vector3(InstantiateShipPOS.transform.position.x, 
+			InstantiateShipPOS.transform.position.y, InstantiateShipPOS.transform.position.z), 
+			InstantiateShipPOS.transform.rotation) as Transform;
+		_instantiateShip = false;
+		}
+    }
+}
