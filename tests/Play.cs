@@ -1,0 +1,59 @@
+// Test helpers: a fresh engine with example's Scene1, and a player's clicks on what the game drew.
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class Play
+{
+    protected Play() { Engine.Reset(); Engine.Echo = false; }
+
+    protected static GameSettings GS => GameObject.FindGameObjectWithTag("GM").GetComponent<GameSettings>();
+    protected static PlayerHealth PH => PC.Instance.GetComponent<PlayerHealth>();
+    protected static ShipSettings SS => PC.Instance.GetComponent<ShipSettings>();
+    protected static SpecialWeaponScript SW => PC.Instance.GetComponent<SpecialWeaponScript>();
+
+    /// <summary>Loads example's Scene1 and runs its first frames: the title.</summary>
+    protected static void Title()
+    {
+        Scenes.Register();
+        Engine.LoadScene("Scene1");
+        Engine.Run(2);
+    }
+
+    protected static Drawn Find(string textOrStyle) =>
+        Engine.Drawn.FirstOrDefault(d => d.kind == "Button" && (d.text == textOrStyle || d.style == textOrStyle));
+    protected static bool Shows(string text) => Engine.Drawn.Any(d => d.text == text);
+
+    /// <summary>Clicks the middle of a drawn button, as a player would.</summary>
+    protected static void Click(string textOrStyle)
+    {
+        var d = Find(textOrStyle) ?? throw new Exception("no button " + textOrStyle + " drawn: " + string.Join(", ", Engine.Drawn));
+        ClickAt(d.rect.x + d.rect.width / 2, Screen.height - (d.rect.y + d.rect.height / 2));
+    }
+    protected static void ClickAt(float x, float y)
+    {
+        Engine.SetMouse(x, y);
+        Engine.SetMouseButton(0, true); Engine.Step();
+        Engine.SetMouseButton(0, false); Engine.Step();
+    }
+    /// <summary>Clicks an object in the world through the camera, as the mouse ray finds it.</summary>
+    protected static void ClickOn(Transform t)
+    {
+        var p = Camera.main.WorldToScreenPoint(t.position);
+        ClickAt(p.x, p.y);
+    }
+    protected static void Press(string key) { Engine.SetKey(key, true); Engine.Step(); Engine.SetKey(key, false); Engine.Step(); }
+
+    /// <summary>From the title: NEW GAME, Confirm, then The Rock; mission 1 runs, unpaused.</summary>
+    protected static void StartMission1()
+    {
+        Title();
+        Click("NEW GAME"); Click("Confirm"); Engine.Run(2);
+        Click("The Rock"); Engine.Run(1);
+        Click("LogoSelected"); Engine.Run(2);
+    }
+    protected static GameObject[] Tagged(string tag) => GameObject.FindGameObjectsWithTag(tag);
+}
