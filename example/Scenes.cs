@@ -222,7 +222,7 @@ public static class Scenes
         gs.Level4 = Level(4, "Untagged"); gs.Level5 = Level(5, "Untagged");
 
         var trash = Prefab("Fighter", "Untagged");
-        var fighter = Box(Obj("FighterBody", trash), 1.5f);
+        var fighter = Box(Obj("FighterBody", trash), 2);
         fighter.gameObject.tag = "Enemy";
         var feh = Add<EnemyHealth>(fighter);
         feh.mySkin = skin; feh.MAXhealth = 100; feh.MAXshield = feh.CURshield = 50; feh.EXP = 20; feh._BIGobject = true; feh.destroyShipTimer = 30;
@@ -231,7 +231,7 @@ public static class Scenes
         var mobs = Obj("MobsTrash", gs.Level1, 0, 0, 0, false);
         var ms = Add<SpawnShips>(mobs);
         ms.Ships = new[] { trash }; ms._spawnTimerInBetween = 2; ms.MAXSpawns = 20;
-        ms.SpawnPoints = new[] { Obj("SpawnPointA", mobs, 18, 3, 0), Obj("SpawnPointB", mobs, 18, -2, 0) };
+        ms.SpawnPoints = new[] { Obj("SpawnPointA", mobs, 18, 1, 0), Obj("SpawnPointB", mobs, 18, -1, 0) };
         gs.Level1.GetComponent<LandscapeTravel>().MobsTrash = mobs;
 
         // Ending

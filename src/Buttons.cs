@@ -52,7 +52,7 @@ Button.transform.Translate(Vector3.forward * Time.deltaTime);
 
 
 // Outside the cooldown window, the light shows whether charges remain for this button's weapon.
-if(timer < movebuttonUp && timer > 0)
+if(timer < movebuttonUp && timer < 0)
 {
 	 Light.gameObject.SetActive(false);
 	 _buttonReleased = true;

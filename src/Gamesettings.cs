@@ -719,6 +719,7 @@ public class GameSettings : MonoBehaviour {
 				}
 				
 				OnScreenHud.gameObject.SetActive(true);
+				ShootButtons.gameObject.SetActive(true);
 				
 				Ship.transform.rotation = Quaternion.Euler(-_ofmc.ShipStall,90,_ofmc.ShipRotation);	
 				_ofmc.enabled = true;

@@ -10,7 +10,7 @@ namespace UnityEngine
 {
     public static class Engine
     {
-        internal static readonly List<GameObject> objects = new List<GameObject>();
+        public static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Object> pendingDestroy = new List<Object>();
         internal static bool building;
         internal static string pendingLevel;

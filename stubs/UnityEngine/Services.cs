@@ -110,7 +110,7 @@ namespace UnityEngine
         internal static void Load()
         {
             values.Clear();
-            if (file == null || !File.Exists(file)) return;
+            if (file == null || !File.Exists(file) || new FileInfo(file).Length == 0) return;
             foreach (var kv in JsonSerializer.Deserialize<Dictionary<string, JsonElement>>(File.ReadAllText(file)))
             {
                 string v = kv.Value.GetString();
