@@ -77,7 +77,7 @@ public static class Scenes
         var eb = Add<BulletEnemy>(enemyBullet); eb.bulletSpeed = 6; eb.bulletDamage = 10; eb.destroyObjectTimer = 4; eb._goForward = true;
         Add<BoxCollider>(enemyBullet).size = new Vector3(0.3f, 0.3f, 0.3f);
         var smoke = Prefab("SmokeTrail");
-        Add<ParticleEmitter>(smoke); Add<DestroyObject>(smoke).enabled = false;
+        Add<ParticleEmitter>(smoke); var fade = Add<DestroyObject>(smoke); fade.enabled = false; fade.destroyTimer = 2;
 
         var coin = Prefab("Coin", "Untagged");
         var pu = Add<PowerUps>(coin); pu._money = true;

@@ -3,12 +3,15 @@ using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using Object = UnityEngine.Object;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public abstract class Play
+public abstract class Play : IDisposable
 {
     protected Play() { Engine.Reset(); Engine.Echo = false; }
+    /// <summary>No script may throw while a job runs.</summary>
+    public void Dispose() => Assert.Empty(Engine.Errors.Select(e => e.ToString()));
 
     protected static GameSettings GS => GameObject.FindGameObjectWithTag("GM").GetComponent<GameSettings>();
     protected static PlayerHealth PH => PC.Instance.GetComponent<PlayerHealth>();
@@ -55,5 +58,26 @@ public abstract class Play
         Click("The Rock"); Engine.Run(1);
         Click("LogoSelected"); Engine.Run(2);
     }
+    /// <summary>Runs frames until the condition holds, at most ten seconds of them.</summary>
+    protected static void Until(Func<bool> condition)
+    {
+        for (int i = 0; i < 600 && !condition(); i++) Engine.Step();
+        Assert.True(condition());
+    }
     protected static GameObject[] Tagged(string tag) => GameObject.FindGameObjectsWithTag(tag);
+}
+
+public abstract class Mission : Play
+{
+    /// <summary>The level-1 trash fighter, made from its prefab as the spawner makes it; returns its EnemyHealth.</summary>
+    protected static EnemyHealth Fighter(float x, float y)
+    {
+        var prefab = GS.Level1.GetComponent<LandscapeTravel>().MobsTrash.GetComponent<SpawnShips>().Ships[0];
+        var t = (Transform)Object.Instantiate(prefab, new Vector3(x, y, 0), Quaternion.identity);
+        t.GetChild(0).GetComponent<EnemyAImovement>().enabled = false;
+        t.GetChild(0).GetComponent<EnemyAIMulti>().enabled = false;
+        return t.GetChild(0).GetComponent<EnemyHealth>();
+    }
+    protected static int Count(string name) => Engine.objects.Count(g => g.name == name && g.activeInHierarchy);
+    protected static int Played(AudioClip clip) => SW.GetComponent<AudioSource>().played.Count(c => c == clip);
 }

@@ -103,9 +103,10 @@ namespace UnityEngine
             Time.time += Time.deltaTime;
             if (Input.mouseUp[0]) GUI.click = new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y);
 
+            Starts();
             Physics();
             Mouse();
-            foreach (var mb in Live()) if (!mb.started && mb.enabled) { mb.started = true; Call(mb, "Start", null, true); }
+            Starts();
             foreach (var mb in Live()) if (mb.started && mb.enabled) Call(mb, "Update");
             foreach (var r in routines.ToList())
                 if (routines.Contains(r) && r.afterFrame < frame && Time.time >= r.until) Resume(r);
@@ -125,6 +126,10 @@ namespace UnityEngine
             if (pendingLevel != null) { string l = pendingLevel; pendingLevel = null; LoadScene(l); }
         }
 
+        static void Starts()
+        {
+            foreach (var mb in Live()) if (!mb.started && mb.enabled) { mb.started = true; Call(mb, "Start", null, true); }
+        }
         internal static IEnumerable<GameObject> SceneObjects() => objects.Where(g => g.InScene).ToList();
         static IEnumerable<MonoBehaviour> Behaviours(GameObject go) => go.components.OfType<MonoBehaviour>().ToList();
         static List<MonoBehaviour> Live() => objects.Where(g => g.activeInHierarchy).SelectMany(Behaviours).Where(b => !b.destroyed).ToList();
