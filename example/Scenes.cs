@@ -226,6 +226,7 @@ public static class Scenes
         fighter.gameObject.tag = "Enemy";
         var feh = Add<EnemyHealth>(fighter);
         feh.mySkin = skin; feh.MAXhealth = 100; feh.MAXshield = feh.CURshield = 50; feh.EXP = 20; feh._BIGobject = true; feh.destroyShipTimer = 30;
+        feh.shield = Obj("Shield", fighter); feh.healthBar = Obj("HealthBar", fighter); feh.shieldBar = Obj("ShieldBar", fighter); feh._scaleHealthBar = 1;
         var mv = Add<EnemyAImovement>(fighter); mv._goStop = true; mv.moveSpeed = 3; mv.stopGoSeconds = 2;
         var ai = Add<EnemyAIMulti>(fighter); ai._shooter = true; ai.shootingSpeed = 2; ai.AmmoType = enemyBullet; ai.ShootSound = Clip("EnemyShoot"); ai.objectImpactDMG = 20;
         var mobs = Obj("MobsTrash", gs.Level1, 0, 0, 0, false);

@@ -64,6 +64,16 @@ public abstract class Play : IDisposable
         for (int i = 0; i < 600 && !condition(); i++) Engine.Step();
         Assert.True(condition());
     }
+    /// <summary>Mission 1 past its briefing, with its trash spawner taken out, so a test's own enemies stay.</summary>
+    protected static void Fight()
+    {
+        StartMission1();
+        Click("Skip");
+        var level = GS.Level1.GetComponent<LandscapeTravel>();
+        level.MobsTrash.gameObject.SetActive(false);
+        level.MobsTrash = null;
+        Engine.Run(1);
+    }
     protected static GameObject[] Tagged(string tag) => GameObject.FindGameObjectsWithTag(tag);
 }
 
@@ -72,7 +82,7 @@ public abstract class Mission : Play
     /// <summary>The level-1 trash fighter, made from its prefab as the spawner makes it; returns its EnemyHealth.</summary>
     protected static EnemyHealth Fighter(float x, float y)
     {
-        var prefab = GS.Level1.GetComponent<LandscapeTravel>().MobsTrash.GetComponent<SpawnShips>().Ships[0];
+        var prefab = Engine.objects.First(g => g.name == "Fighter").transform;
         var t = (Transform)Object.Instantiate(prefab, new Vector3(x, y, 0), Quaternion.identity);
         t.GetChild(0).GetComponent<EnemyAImovement>().enabled = false;
         t.GetChild(0).GetComponent<EnemyAIMulti>().enabled = false;
@@ -80,4 +90,31 @@ public abstract class Mission : Play
     }
     protected static int Count(string name) => Engine.objects.Count(g => g.name == name && g.activeInHierarchy);
     protected static int Played(AudioClip clip) => SW.GetComponent<AudioSource>().played.Count(c => c == clip);
+}
+
+public abstract class Enemies : Mission
+{
+    /// <summary>Makes a prefab enemy (a parent with a child tagged "Enemy" carrying EnemyHealth), set up by the test, and instantiates it.</summary>
+    protected static Transform Enemy(System.Action<GameObject> setup, float x = 6, float y = 4)
+    {
+        GameObject parent = null;
+        Engine.Build(() =>
+        {
+            parent = Engine.MakePrefab(new GameObject("TestEnemy"));
+            var child = new GameObject("TestEnemyBody") { tag = "Enemy" };
+            child.transform.parent = parent.transform;
+            child.AddComponent<BoxCollider>();
+            child.AddComponent<Renderer>();
+            var eh = child.AddComponent<EnemyHealth>();
+            eh.destroyShipTimer = 100; eh._BIGobject = true; eh.EXP = 10;
+            setup(child);
+        });
+        return ((Transform)Object.Instantiate(parent.transform, new Vector3(x, y, 0), Quaternion.identity)).GetChild(0);
+    }
+    protected static Transform Blank(string name)
+    {
+        var t = Engine.MakePrefab(new GameObject(name)).transform;
+        t.gameObject.AddComponent<Renderer>();
+        return t;
+    }
 }

@@ -3,21 +3,20 @@ using UnityEngine;
 using Xunit;
 using Xunit.Abstractions;
 
-public class Scratch : Play
+public class Scratch : Enemies
 {
     readonly ITestOutputHelper o;
     public Scratch(ITestOutputHelper o) { this.o = o; }
     [Fact]
     public void Dump()
     {
-        StartMission1();
-        var f = GS.GetComponent<ObjectFollowMouseClick>();
-        var target = Camera.main.WorldToScreenPoint(new Vector3(4, 3, 0));
-        Engine.SetMouse(target.x, target.y);
-        var ray = Camera.main.ScreenPointToRay(Input.mousePosition);
-        Physics.Raycast(ray, out var hit, 1000);
-        o.WriteLine($"target {target} ray {ray.origin} {ray.direction} hit {hit.collider?.name} {hit.point} cam {Camera.main.transform.position} {Camera.main.transform.rotation}");
-        Engine.SetMouseButton(0, true); Engine.Run(3);
-        o.WriteLine($"clicked {f._clickedOn} enable {f._enableMove} newpos {f.newpos} en {f.enabled} pc {PC.Instance.transform.position}");
+        Fight();
+        var e = Enemy(x => x.AddComponent<EnemyAImovement>());
+        var h = e.GetComponent<EnemyHealth>();
+        o.WriteLine($"{e.name} parent {e.parent?.name} {e == null} timer {h.destroyShipTimer} hp {h.CURhealth} {h.MAXhealth} tag {e.tag}");
+        Engine.Step();
+        o.WriteLine($"hp {h.CURhealth} {h.MAXhealth} big {h._BIGobject} kills {PH.killCounter} gs {GS._Stage} {GS.GetComponent<GameSettings>()._missionInProgress} secs {GS.Level1.GetComponent<LandscapeTravel>().seconds}");
+        o.WriteLine($"{e.name} parent {e.parent?.name} {e == null}");
+        foreach (var x in Engine.Errors) o.WriteLine(x.ToString());
     }
 }

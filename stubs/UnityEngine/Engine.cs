@@ -63,10 +63,11 @@ namespace UnityEngine
         public static void Build(Action build)
         {
             bool outer = building;
+            var before = new HashSet<GameObject>(objects);
             building = true;
             try { build(); } finally { building = outer; }
             if (outer) return;
-            foreach (var go in objects.ToList()) if (go.activeInHierarchy) foreach (var mb in Behaviours(go)) Wake(mb);
+            foreach (var go in objects.ToList()) if (!before.Contains(go) && go.activeInHierarchy) foreach (var mb in Behaviours(go)) Wake(mb);
         }
 
         public static void LoadScene(string name)
