@@ -294,6 +294,8 @@ public class EnemyTests : Enemies
         Assert.Single(roid.GetComponent<AudioSource>().played);
 
         SW.WaterExplosion = Blank("Splash");
+        SW.WaterExplosion.gameObject.AddComponent<Counted>();
+        Counted.made = 0;
         var splash = new AudioClip();
         var fish = Enemy(e =>
         {
@@ -303,10 +305,117 @@ public class EnemyTests : Enemies
             f._jumpRandom = true; f.Splash = splash;
         }, 4, -6).GetComponent<RoidFish>();
         Engine.Run(1);
-        float y = fish.transform.parent.position.y;
         Engine.Run(60 * 10);
         Assert.Equal(1, Played(splash));
-        Assert.Equal(2, Engine.Lines.Count + Count("Splash") + Engine.objects.Count(g => g.name == "Splash") * 0 - Engine.Lines.Count >= 0 ? 2 : 0);
+        Assert.Equal(2, Counted.made);
+        Assert.True(fish.transform.parent.position.x < 3);
         Assert.True(fish.a != 0 && fish.c != 0);
     }
+
+    static (GameObject parent, EnemyAIMulti ai, EnemyHealth eh) Boss(System.Action<GameObject> setup)
+    {
+        GameObject body = null;
+        Engine.Build(() =>
+        {
+            body = new GameObject("BossBody") { tag = "Enemy" };
+            body.transform.position = new Vector3(10, 5, 0);
+            var eh = body.AddComponent<EnemyHealth>(); eh._boss = true; eh.destroyShipTimer = 100;
+            var ai = body.AddComponent<EnemyAIMulti>(); ai.shootingSpeed = 2;
+            ai.AmmoType = Blank("Fireball"); ai.AmmoType2 = Blank("TailShot"); ai.AmmoTypeBoss = Blank("BossShot");
+            ai.BulletSpawnPoint = new GameObject("Spawn1").transform; ai.BulletSpawnPoint2 = new GameObject("Spawn2").transform;
+            ai.BulletSpawnPoint.parent = ai.BulletSpawnPoint2.parent = body.transform;
+            body.AddComponent<AudioSource>();
+            setup(body);
+        });
+        return (body, body.GetComponent<EnemyAIMulti>(), body.GetComponent<EnemyHealth>());
+    }
+
+    [Fact]
+    public void Level2BossAttacksJustBeforeItsCooldownAndVolleysTwiceWhenHurt()
+    {
+        Fight();
+        LVL2bossAI ai = null;
+        var (body, multi, eh) = Boss(b =>
+        {
+            var head = new GameObject("Head");
+            head.transform.parent = b.transform;
+            head.AddComponent<Animation>(); head.AddComponent<AudioSource>();
+            ai = head.AddComponent<LVL2bossAI>();
+            ai.gunBodyMount = b.transform; ai.gunMountTail = b.transform;
+        });
+        int Shots() => Count("Fireball") + Count("TailShot") + Count("BossShot");
+        Engine.Run(100);
+        Assert.Equal(LVL2bossAI.State.Idle, ai._state);
+        Assert.Equal(0, Shots());
+        Until(() => ai._state == LVL2bossAI.State.Attack);
+        Assert.True(multi.cooldown >= multi.shootingSpeed - 0.1f);
+        Until(() => ai._state == LVL2bossAI.State.Idle);
+        Assert.Contains(Shots(), new[] { 9, 5, 12 });
+        int one = Shots();
+        eh.CURhealth = eh.MAXhealth / 3;
+        foreach (var o in Engine.objects.Where(g => new[] { "Fireball", "TailShot", "BossShot" }.Contains(g.name) && g.activeInHierarchy).ToList()) Object.DestroyImmediate(o);
+        Until(() => ai._state == LVL2bossAI.State.Attack);
+        Until(() => ai._state == LVL2bossAI.State.Idle);
+        Assert.Contains(Shots(), new[] { 18, 10, 24 });
+    }
+
+    [Fact]
+    public void Level3BossIsExposedFourSecondsInEightAndEntersFrenzyOnce()
+    {
+        Fight();
+        LVL3bossAI ai = null;
+        var (body, multi, eh) = Boss(b =>
+        {
+            ai = b.AddComponent<LVL3bossAI>();
+            ai.Torso = new GameObject("Torso").transform; ai.Torso.gameObject.AddComponent<Animation>();
+            ai.Buttom = new GameObject("Legs").transform; ai.Buttom.gameObject.AddComponent<Animation>();
+            ai.cooldown = 1;
+        });
+        Engine.Run(60);
+        Assert.False(eh._mobShielded);
+        Engine.Run(120);
+        Assert.True(Count("Fireball") >= 2);
+        Engine.Run(70);
+        Assert.True(eh._mobShielded);
+        Engine.Run(240);
+        Assert.False(eh._mobShielded);
+        eh.CURhealth = eh.MAXhealth / 3; Engine.Run(1);
+        Assert.Equal((true, 1000f), (ai._frenzy, eh.CURshield));
+        eh.CURshield = 500; int shots = Count("Fireball");
+        Engine.Run(180);
+        Assert.Equal(500f, eh.CURshield);
+        Assert.InRange(Count("Fireball") - shots, 4, 7);
+    }
+
+    [Fact]
+    public void JawsFollowTheCooldownBossesMoveWholeSecondsAndGrowl()
+    {
+        Fight();
+        OpenJaws jaws = null; BossMoveLeft mover = null, back = null; BossRandomSounds growl = null;
+        var (body, multi, eh) = Boss(b =>
+        {
+            jaws = b.AddComponent<OpenJaws>();
+            jaws.UpperJaw = new GameObject("Upper").transform; jaws.LowerJaw = new GameObject("Lower").transform;
+            mover = new GameObject("Mover").AddComponent<BossMoveLeft>(); mover.MoveSpeed = 2; mover.moveSeconds = 2;
+            back = new GameObject("Back").AddComponent<BossMoveLeft>(); back.MoveSpeed = 2; back.moveSeconds = 1; back._inverseMove = true;
+            growl = b.AddComponent<BossRandomSounds>(); growl.RandomSounds = new[] { new AudioClip() };
+        });
+        Engine.Run(80);
+        Assert.InRange(jaws.a, -69f, -59f);
+        Engine.Run(90);
+        Assert.InRange(jaws.a, -0.1f, 2f);
+        Engine.Run(10);
+        Assert.Equal(-4, mover.transform.position.x, 0);
+        Assert.Equal(2, back.transform.position.x, 0);
+        Assert.Single(body.GetComponent<AudioSource>().played);
+        Engine.Run(60 * 16);
+        Assert.InRange(body.GetComponent<AudioSource>().played.Count, 2, 3);
+    }
+}
+
+/// <summary>Counts the copies made of the prefab that carries it.</summary>
+public class Counted : MonoBehaviour
+{
+    public static int made;
+    void Awake() => made++;
 }

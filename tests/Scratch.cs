@@ -11,12 +11,24 @@ public class Scratch : Enemies
     public void Dump()
     {
         Fight();
-        var e = Enemy(x => x.AddComponent<EnemyAImovement>());
-        var h = e.GetComponent<EnemyHealth>();
-        o.WriteLine($"{e.name} parent {e.parent?.name} {e == null} timer {h.destroyShipTimer} hp {h.CURhealth} {h.MAXhealth} tag {e.tag}");
-        Engine.Step();
-        o.WriteLine($"hp {h.CURhealth} {h.MAXhealth} big {h._BIGobject} kills {PH.killCounter} gs {GS._Stage} {GS.GetComponent<GameSettings>()._missionInProgress} secs {GS.Level1.GetComponent<LandscapeTravel>().seconds}");
-        o.WriteLine($"{e.name} parent {e.parent?.name} {e == null}");
+        LVL3bossAI ai = null;
+        GameObject body = null;
+        Engine.Build(() =>
+        {
+            body = new GameObject("BossBody") { tag = "Enemy" };
+            body.transform.position = new Vector3(10, 5, 0);
+            var eh = body.AddComponent<EnemyHealth>(); eh._boss = true; eh.destroyShipTimer = 100;
+            var m = body.AddComponent<EnemyAIMulti>(); m.shootingSpeed = 2;
+            m.AmmoType = Blank("Fireball");
+            m.BulletSpawnPoint = new GameObject("Spawn1").transform; m.BulletSpawnPoint2 = new GameObject("Spawn2").transform;
+            body.AddComponent<AudioSource>();
+            ai = body.AddComponent<LVL3bossAI>();
+            ai.Torso = new GameObject("Torso").transform; ai.Torso.gameObject.AddComponent<Animation>();
+            ai.Buttom = new GameObject("Legs").transform; ai.Buttom.gameObject.AddComponent<Animation>();
+            ai.cooldown = 1;
+        });
+        var h = body.GetComponent<EnemyHealth>();
+        for (int i = 0; i < 30; i++) { Engine.Run(10); o.WriteLine($"t={Time.time:F2} state {ai._state} secs {ai.seconds:F2} fire {ai._fire} once {ai._shootOnlyOnce} sh {h._mobShielded} rot {ai._rotateTowardsPlayer} shots {Count("Fireball")}"); }
         foreach (var x in Engine.Errors) o.WriteLine(x.ToString());
     }
 }
