@@ -209,8 +209,9 @@ public static class Scenes
             l.gameObject.tag = tag;
             var lt = Add<LandscapeTravel>(l);
             lt.mySkin = skin; lt.spawnBossAtSeconds = 60; lt._speed1 = true;
-            lt.LandSpawnPoint = Obj("LandSpawnPoint", l, 40, -8, 5);
+            lt.LandSpawnPoint = Obj("LandSpawnPoint", l, 57.2f, -8, 5);
             lt.Land1 = Obj("Land1", l, 0, -8, 5); lt.Land2 = Obj("Land2", l, 28.6f, -8, 5); lt.Land3 = Obj("Land3", l, 57.2f, -8, 5);
+            foreach (var land in new[] { lt.Land1, lt.Land2, lt.Land3 }) land.rotation = Quaternion.Euler(0, 180, 0);
             lt._level1space = n == 1; lt._level2queen = n == 2; lt._level3cave = n == 3; lt._level4city = n == 4; lt._level5redspace = n == 5;
             var boss = Obj("BOSS", l, 0, 0, 0, false);
             var sp = Add<SpawnShips>(boss);
@@ -239,7 +240,7 @@ public static class Scenes
         var ending = Obj("Ending", null, 6.5f, -1, 5.5f, false);
         var eb2 = Add<EndingBlackHole>(ending);
         Add<AudioSource>(ending);
-        eb2.mySkin = skin; eb2.Debris = new[] { Prefab("EndingDebris") }; eb2.DebrisShip = new[] { Prefab("EndingShipDebris") };
+        eb2.mySkin = skin; eb2.Debris = new[] { Prefab("EndingDebris") }; eb2.DebrisShip = new[] { Prefab("EndingShipDebris", "EndingObject") };
         eb2.Danger = new[] { Clip("Danger") }; eb2.Explosion = Clip("EndingExplosion");
         Transform Part(string name, bool sphere)
         {

@@ -31,15 +31,13 @@ public class TitleAsteroid : MonoBehaviour {
 			SpawnPoints[Random.Range(0, SpawnPoints.Length)].transform.position.y ,
 			SpawnPoints[Random.Range(0, SpawnPoints.Length)].transform.position.z), 
 			SpawnPoints[Random.Range(0, SpawnPoints.Length)].transform.rotation) as Transform;
-			// On the first spawn _newScale and rigidbodyDRAG are still 0; random values apply from
-			// the second spawn on.
-			_asteroid.transform.localScale = new Vector3(_newScale, _newScale, _newScale);
-			_asteroid.transform.GetComponent<Rigidbody>().drag = rigidbodyDRAG;
 			
 			timerRandom = Random.Range(1f, 2f);
 			rigidbodyDRAG = Random.Range(3f, 5f);
 			timer = 0;
 			_newScale = Random.Range(0.1f, 0.4f);
+			_asteroid.transform.localScale = new Vector3(_newScale, _newScale, _newScale);
+			_asteroid.transform.GetComponent<Rigidbody>().drag = rigidbodyDRAG;
 			// Random.Range with min above max still returns a value between 45 and 180.
 			_rotation = Random.Range(180f, 45f);
 		}

@@ -11,7 +11,7 @@ public abstract class Play : IDisposable
 {
     protected Play() { Engine.Reset(); Engine.Echo = false; }
     /// <summary>No script may throw while a job runs.</summary>
-    public void Dispose() => Assert.Empty(Engine.Errors.Select(e => e.ToString()));
+    public void Dispose() { if (Engine.Errors.Count > 0) Assert.Fail(Engine.Errors.Count + " script errors, the first: " + Engine.Errors[0]); }
 
     protected static GameSettings GS => GameObject.FindGameObjectWithTag("GM").GetComponent<GameSettings>();
     protected static PlayerHealth PH => PC.Instance.GetComponent<PlayerHealth>();
