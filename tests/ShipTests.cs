@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>PC, PlayerHealth, ShipSettings, ObjectFollowMouseClick and eXadvancedMovementShip.</summary>
-public class ShipTests : Play
+public class ShipTests : Mission
 {
     static Transform Ship => PC.Instance.transform;
     static ObjectFollowMouseClick Follow => GS.GetComponent<ObjectFollowMouseClick>();
@@ -118,7 +118,7 @@ public class ShipTests : Play
         StartMission1();
         PH.Lives = 1; PH.CURHealth = 0; Engine.Run(5);
         Assert.Equal(0, PH.Lives);
-        Assert.Single(Engine.objects, g => g.name == "ShipDebris" && !g.transform.root.gameObject.Equals(null) && g.activeInHierarchy);
+        Assert.Equal(1, Count("ShipDebris"));
         Click("MissionFailed"); Engine.Run(1);
         Assert.Equal((-1, true, 1), (GS._Stage, GS._pauseGame, PH.Lives));
         Assert.False(GS._missionInProgress);

@@ -79,10 +79,9 @@ namespace UnityEngine
 
     public class Renderer : Component
     {
-        public Material sharedMaterial;
         [NonSerialized] Material own;
-        /// <summary>Each renderer gets its own copy of the shared material on first use.</summary>
-        public Material material { get { if (own == null) own = new Material(sharedMaterial); return own; } }
+        /// <summary>Each renderer has its own material, made on first use.</summary>
+        public Material material => own ??= new Material();
     }
     public sealed class MeshFilter : Component { public Mesh mesh; }
     public class ParticleEmitter : Component { public bool emit = true; }
@@ -109,7 +108,7 @@ namespace UnityEngine
     public sealed class Animation : Behaviour
     {
         public WrapMode wrapMode;
-        public string playing;
+        internal string playing;
         readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
         public AnimationState this[string clip] => states.TryGetValue(clip ?? "", out var s) ? s : states[clip ?? ""] = new AnimationState();
         public void CrossFade(string clip) => playing = clip;
@@ -118,9 +117,7 @@ namespace UnityEngine
     public class Material : Object
     {
         public Color color = Color.white;
-        public readonly Dictionary<string, float> floats = new Dictionary<string, float>();
-        public Material() { }
-        public Material(Material source) { if (source != null) { name = source.name; color = source.color; foreach (var kv in source.floats) floats[kv.Key] = kv.Value; } }
+        internal readonly Dictionary<string, float> floats = new Dictionary<string, float>();
         public void SetFloat(string property, float value) => floats[property] = value;
     }
     public class Mesh : Object { }

@@ -317,7 +317,7 @@ namespace UnityEngine
             for (var t = from.GetType(); t != typeof(Component); t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsNotSerialized || f.IsInitOnly) continue;
+                    if (f.IsDefined(typeof(NonSerializedAttribute)) || f.IsInitOnly) continue;
                     object v = f.GetValue(from);
                     if (v is Object o && map.TryGetValue(o, out var mapped)) v = mapped;
                     else if (v is Object[] arr && arr.Any(x => x != null && map.ContainsKey(x)))

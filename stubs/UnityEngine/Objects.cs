@@ -35,7 +35,6 @@ namespace UnityEngine
         [NonSerialized] internal GameObject go;
         public GameObject gameObject => go;
         public Transform transform => go.transform;
-        public string tag { get => go.tag; set => go.tag = value; }
         public T GetComponent<T>() => go.GetComponent<T>();
         public Component GetComponent(string type) => go.GetComponent(type);
         public bool CompareTag(string t) => go.tag == t;
@@ -73,7 +72,6 @@ namespace UnityEngine
         public Transform transform { get; }
         public GameObject gameObject => this;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;
@@ -95,8 +93,6 @@ namespace UnityEngine
             active = value;
             if (value && activeInHierarchy) Engine.Activate(this);
         }
-
-        public bool CompareTag(string t) => tag == t;
 
         public T AddComponent<T>() where T : Component, new()
         {
@@ -152,11 +148,10 @@ namespace UnityEngine
         static float Div(float a, float b) => Math.Abs(b) < 1e-6f ? a : a / b;
         internal void SetParentRaw(Transform p) { parentT?.children.Remove(this); parentT = p; p?.children.Add(this); }
 
-        public Transform root => parentT == null ? this : parentT.root;
-        public int childCount => children.Count;
+        internal Transform root => parentT == null ? this : parentT.root;
         public Transform GetChild(int i) => children[i];
 
-        public Vector3 lossyScale => parentT == null ? localScale : Vector3.Scale(parentT.lossyScale, localScale);
+        internal Vector3 lossyScale => parentT == null ? localScale : Vector3.Scale(parentT.lossyScale, localScale);
         public Vector3 position
         {
             get => parentT == null ? localPosition : parentT.TransformPoint(localPosition);

@@ -59,7 +59,7 @@ namespace UnityEngine
         public static float timeScale { get; set; } = 1;
     }
 
-    public enum KeyCode { None, Space, A, C, D, J, K, L, R, S, W, UpArrow, DownArrow, LeftArrow, RightArrow }
+    public enum KeyCode { None, Space, A, D, S, W, UpArrow, DownArrow, LeftArrow, RightArrow }
 
     public static class Input
     {
@@ -174,7 +174,7 @@ namespace UnityEngine
                 if (Slab(ray, min, max, out float t) && t <= maxDistance && t < best)
                 {
                     best = t;
-                    hit = new RaycastHit { point = ray.origin + ray.direction * t, distance = t, collider = c };
+                    hit = new RaycastHit { point = ray.origin + ray.direction * t, collider = c };
                 }
             }
             return best < float.MaxValue;
