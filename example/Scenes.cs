@@ -182,6 +182,7 @@ public static class Scenes
         Shoot("BombButton", 12, s => s._bombButton = true);
         Shoot("AirStrikeButton", 14, s => s._airStrikeButton = true);
         gs.ShootButtons = shoot;
+        gs.OnScreenButtons = Obj("OnScreenButtons");
 
         // Levels
         gs.Level0 = Obj("Level0");

@@ -137,12 +137,12 @@ public class ShipTests : Mission
             Assert.Equal(1, PlayerPrefs.GetInt("Movement"));
             PH.AddjustCurrentExperience(100);
             Assert.Equal((2, 1, 0f, 130f), (PH.Level, PH.PointsToSpend, PH.CURExp, PH.MAXExp));
-            PH.coins = 7; PH.killCounter = 3; PH.TotalCoins = 9; PH.CURExp = 12;
+            PH.coins = 7; PH.killCounter = 3; PH.TotalCoins = 9; PH.CURExp = 12; PH.shipsDestroyed = 4;
             Engine.Run(1);
             Engine.Reset(file); Engine.Echo = false;
             Title();
             Assert.Equal((2, 1, 12f, 130f), (PH.Level, PH.PointsToSpend, PH.CURExp, PH.MAXExp));
-            Assert.Equal((7, 3, 9), (PH.coins, PH.killCounter, PH.TotalCoins));
+            Assert.Equal((7, 3, 9, 4), (PH.coins, PH.killCounter, PH.TotalCoins, PH.shipsDestroyed));
         }
         finally { File.Delete(file); }
     }

@@ -39,7 +39,7 @@ namespace UnityEngine
             Input.held.Clear(); Input.down.Clear(); Input.up.Clear();
             Array.Clear(Input.mouse); Array.Clear(Input.mouseDown); Array.Clear(Input.mouseUp);
             Input.mousePosition = Vector3.zero; Input.mouseDelta = Vector3.zero;
-            GUI.click = null; GUI.skin = null; mouseOver = mousePressed = null;
+            GUI.click = GUI.press = null; GUI.skin = null; mouseOver = mousePressed = null;
             Time.time = 0; Time.deltaTime = 0; Time.timeScale = 1; frame = 0;
             Screen.width = 1280; Screen.height = 720;
             RenderSettings.skybox = new Material(); Cursor.visible = true;
@@ -102,7 +102,9 @@ namespace UnityEngine
             frame++;
             Time.deltaTime = step * Time.timeScale;
             Time.time += Time.deltaTime;
-            if (Input.mouseUp[0]) GUI.click = new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y);
+            var at = new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y);
+            if (Input.mouseDown[0]) GUI.press = at;
+            if (Input.mouseUp[0]) GUI.click = at;
 
             Starts();
             Physics();

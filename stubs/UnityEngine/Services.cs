@@ -31,18 +31,18 @@ namespace UnityEngine
     public static class GUI
     {
         public static GUISkin skin;
-        internal static Vector2? click;
+        internal static Vector2? click, press;
         internal static readonly List<Drawn> drawn = new List<Drawn>();
 
         static void Record(string kind, Rect r, string text, GUIStyle style) => drawn.Add(new Drawn { kind = kind, rect = r, text = text ?? "", style = style?.name ?? "" });
         public static void Label(Rect position, string text, GUIStyle style) => Record("Label", position, text, style);
         public static void DrawTexture(Rect position, Texture image) => Record("Texture", position, image?.name, null);
         public static bool Button(Rect position, Texture image, GUIStyle style) => Button(position, image?.name, style);
-        /// <summary>A click makes the first button drawn under it return true, once.</summary>
+        /// <summary>A click (pressed and released over it) makes the first button drawn under it return true, once.</summary>
         public static bool Button(Rect position, string text, GUIStyle style)
         {
             Record("Button", position, text, style);
-            if (click is Vector2 p && position.Contains(p)) { click = null; return true; }
+            if (click is Vector2 p && position.Contains(p) && press is Vector2 q && position.Contains(q)) { click = null; return true; }
             return false;
         }
     }
