@@ -277,8 +277,7 @@ public class EnemyTests : Enemies
         AsteroidAI roid = null; EnemyHealth core = null;
         Engine.Build(() =>
         {
-            var go = new GameObject("Asteroid");
-            go.transform.position = new Vector3(8, 3, 0);
+            var go = Engine.MakePrefab(new GameObject("Asteroid"));
             go.AddComponent<AudioSource>();
             var main = new GameObject("Core") { tag = "Enemy" };
             main.transform.parent = go.transform; main.transform.localPosition = Vector3.zero;
@@ -287,6 +286,8 @@ public class EnemyTests : Enemies
             roid._asteroidLeft = true; roid.moveSpeed = 2; roid._npc = true; roid._mainObject = true;
             roid.mainObject = main.transform; roid.childObject = piece; roid.explosionSound = new AudioClip();
         });
+        roid = ((GameObject)Object.Instantiate(roid.gameObject, new Vector3(8, 3, 0), Quaternion.identity)).GetComponent<AsteroidAI>();
+        core = roid.mainObject.GetComponent<EnemyHealth>();
         Engine.Run(30);
         Assert.Equal(7, roid.transform.position.x, 1);
         core.CURhealth = 0; Engine.Run(3);
@@ -317,8 +318,7 @@ public class EnemyTests : Enemies
         GameObject body = null;
         Engine.Build(() =>
         {
-            body = new GameObject("BossBody") { tag = "Enemy" };
-            body.transform.position = new Vector3(10, 5, 0);
+            body = Engine.MakePrefab(new GameObject("BossBody") { tag = "Enemy" });
             var eh = body.AddComponent<EnemyHealth>(); eh._boss = true; eh.destroyShipTimer = 100;
             var ai = body.AddComponent<EnemyAIMulti>(); ai.shootingSpeed = 2;
             ai.AmmoType = Blank("Fireball"); ai.AmmoType2 = Blank("TailShot"); ai.AmmoTypeBoss = Blank("BossShot");
@@ -327,6 +327,7 @@ public class EnemyTests : Enemies
             body.AddComponent<AudioSource>();
             setup(body);
         });
+        body = (GameObject)Object.Instantiate(body, new Vector3(10, 5, 0), Quaternion.identity);
         return (body, body.GetComponent<EnemyAIMulti>(), body.GetComponent<EnemyHealth>());
     }
 
@@ -343,6 +344,7 @@ public class EnemyTests : Enemies
             ai = head.AddComponent<LVL2bossAI>();
             ai.gunBodyMount = b.transform; ai.gunMountTail = b.transform;
         });
+        ai = GameObject.Find("Head").GetComponent<LVL2bossAI>();
         int Shots() => Count("Fireball") + Count("TailShot") + Count("BossShot");
         Engine.Run(100);
         Assert.Equal(LVL2bossAI.State.Idle, ai._state);
@@ -371,6 +373,7 @@ public class EnemyTests : Enemies
             ai.Buttom = new GameObject("Legs").transform; ai.Buttom.gameObject.AddComponent<Animation>();
             ai.cooldown = 1;
         });
+        ai = body.GetComponent<LVL3bossAI>();
         Engine.Run(60);
         Assert.False(eh._mobShielded);
         Engine.Run(120);
@@ -400,6 +403,7 @@ public class EnemyTests : Enemies
             back = new GameObject("Back").AddComponent<BossMoveLeft>(); back.MoveSpeed = 2; back.moveSeconds = 1; back._inverseMove = true;
             growl = b.AddComponent<BossRandomSounds>(); growl.RandomSounds = new[] { new AudioClip() };
         });
+        jaws = body.GetComponent<OpenJaws>();
         Engine.Run(80);
         Assert.InRange(jaws.a, -69f, -59f);
         Engine.Run(90);
