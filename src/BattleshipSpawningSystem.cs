@@ -20,7 +20,8 @@ public class BattleshipSpawningSystem : MonoBehaviour
 	
 	void Update() 
 	{
-		// SendMessage starts the coroutine, which sets _enable at once, so one cycle runs at a time.
+		// SendMessage starts the coroutine; _enable becomes true only after the first wait, so
+		// each frame until then starts another coroutine.
 		if(_enable == false && _enableRespawning == true)
 			{
 			SendMessage("EnableDisableTimerF");
@@ -46,9 +47,9 @@ public class BattleshipSpawningSystem : MonoBehaviour
 	/// </summary>
 	IEnumerator EnableDisableTimerF()
 		{
-		_enable = true;
 		yield return new WaitForSeconds(EnableDisableTimer);
 	
+		_enable = true;
 		
 		if(Spawning1)
 			{
