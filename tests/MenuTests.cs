@@ -92,7 +92,7 @@ public class MenuTests : Play
         string file = Path.GetTempFileName();
         try
         {
-            Engine.Reset(file); Engine.Echo = false;
+            Fresh(file);
             Title();
             Click("NEW GAME"); Click("Confirm"); Engine.Run(1);
             Assert.True(Shows("None"));
@@ -100,7 +100,7 @@ public class MenuTests : Play
             Assert.True(Shows("Recruit"));
             GS.Veteran = 5; Engine.Run(1);
             Assert.True(Shows("Veteran"));
-            Engine.Reset(file); Engine.Echo = false;
+            Fresh(file);
             Title();
             Assert.Equal(5, GS.Veteran);
             GS.Elite = 5; GS._Stage = 1; GS._pauseGame = true; Engine.Run(2);

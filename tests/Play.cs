@@ -9,7 +9,9 @@ using Object = UnityEngine.Object;
 
 public abstract class Play : IDisposable
 {
-    protected Play() { Engine.Reset(); Engine.Echo = false; }
+    protected Play() => Fresh(null);
+    /// <summary>A fresh start of the engine, quiet, with PlayerPrefs kept in the given file (none if null).</summary>
+    protected static void Fresh(string prefsFile) { Engine.Reset(prefsFile); Engine.Echo = false; }
     /// <summary>No script may throw while a job runs.</summary>
     public void Dispose() { if (Engine.Errors.Count > 0) Assert.Fail(Engine.Errors.Count + " script errors, the first: " + Engine.Errors[0]); }
 

@@ -131,7 +131,7 @@ public class ShipTests : Mission
         string file = Path.GetTempFileName();
         try
         {
-            Engine.Reset(file); Engine.Echo = false;
+            Fresh(file);
             Title();
             Assert.Equal((1, 100f), (PlayerPrefs.GetInt("Level"), PlayerPrefs.GetFloat("MAXexp")));
             Assert.Equal(1, PlayerPrefs.GetInt("Movement"));
@@ -139,7 +139,7 @@ public class ShipTests : Mission
             Assert.Equal((2, 1, 0f, 130f), (PH.Level, PH.PointsToSpend, PH.CURExp, PH.MAXExp));
             PH.coins = 7; PH.killCounter = 3; PH.TotalCoins = 9; PH.CURExp = 12; PH.shipsDestroyed = 4;
             Engine.Run(1);
-            Engine.Reset(file); Engine.Echo = false;
+            Fresh(file);
             Title();
             Assert.Equal((2, 1, 12f, 130f), (PH.Level, PH.PointsToSpend, PH.CURExp, PH.MAXExp));
             Assert.Equal((7, 3, 9, 4), (PH.coins, PH.killCounter, PH.TotalCoins, PH.shipsDestroyed));
