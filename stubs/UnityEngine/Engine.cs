@@ -131,7 +131,7 @@ namespace UnityEngine
 
         static void Starts()
         {
-            foreach (var mb in Live()) if (!mb.started && mb.enabled) { mb.started = true; Call(mb, "Start", null, true); }
+            foreach (var mb in Live()) if (!mb.started && mb.enabled) { mb.started = true; Call(mb, "Start"); }
         }
         internal static IEnumerable<GameObject> SceneObjects() => objects.Where(g => g.InScene).ToList();
         static IEnumerable<MonoBehaviour> Behaviours(GameObject go) => go.components.OfType<MonoBehaviour>().ToList();
@@ -171,7 +171,7 @@ namespace UnityEngine
         static void Tell(Collider to, string message, Collider other)
         {
             if (to.destroyed || !to.gameObject.activeInHierarchy) return;
-            foreach (var mb in Behaviours(to.gameObject)) Call(mb, message, other, true);
+            foreach (var mb in Behaviours(to.gameObject)) Call(mb, message, other);
         }
 
         static void Mouse()
@@ -219,7 +219,7 @@ namespace UnityEngine
         }
 
         /// <summary>Calls a message on a behaviour; a method returning IEnumerator starts as a coroutine.</summary>
-        internal static void Call(MonoBehaviour mb, string name, object arg = null, bool passArg = false)
+        internal static void Call(MonoBehaviour mb, string name, object arg = null)
         {
             var m = Find(mb.GetType(), name);
             if (m == null) return;

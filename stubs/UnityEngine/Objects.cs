@@ -115,7 +115,7 @@ namespace UnityEngine
         {
             if (!activeInHierarchy) return;
             foreach (var c in components.ToArray())
-                if (c is MonoBehaviour mb) Engine.Call(mb, method, value, true);
+                if (c is MonoBehaviour mb) Engine.Call(mb, method, value);
         }
 
         public static GameObject Find(string name) => Engine.SceneObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
