@@ -22,7 +22,7 @@ public class LookAtPlayer : MonoBehaviour {
 	
 	private void Update () {
 		if (!_lookAtCamera){
-			objectCENTER = PC.Instance.transform.position - transform.position;}
+			objectCENTER = PC.Instance.transform.position;}
 		
 		if (_lookAtCamera){
 			objectCENTER = Camera.main.transform.position;

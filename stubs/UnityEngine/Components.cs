@@ -112,6 +112,7 @@ namespace UnityEngine
         readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
         public AnimationState this[string clip] => states.TryGetValue(clip ?? "", out var s) ? s : states[clip ?? ""] = new AnimationState();
         public void CrossFade(string clip) => playing = clip;
+        public bool IsPlaying(string clip) => playing == clip;
     }
 
     public class Material : Object

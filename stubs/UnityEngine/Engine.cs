@@ -31,9 +31,10 @@ namespace UnityEngine
 
         class Routine { public MonoBehaviour owner; public IEnumerator body; public float until; public int afterFrame; }
 
-        /// <summary>A fresh start: empty scene, time, input and records; PlayerPrefs read from the named file, if any.</summary>
+        /// <summary>A fresh start: every object destroyed, empty scene, time, input and records; PlayerPrefs read from the named file, if any.</summary>
         public static void Reset(string prefsFile = null)
         {
+            foreach (var go in objects.ToList()) DestroyNow(go);
             objects.Clear(); pendingDestroy.Clear(); routines.Clear(); touching.Clear(); scenes.Clear();
             Resources.assets.Clear(); Lines.Clear(); Errors.Clear(); GUI.drawn.Clear();
             Input.held.Clear(); Input.down.Clear(); Input.up.Clear();
