@@ -187,7 +187,7 @@ namespace UnityEngine
                 mouseOver = over;
             }
             if (Input.mouseDown[0] && over != null) { mousePressed = over; Tell(over, "OnMouseDown", null); }
-            if (Input.mouseUp[0] && mousePressed != null) { var p = mousePressed; mousePressed = null; if (p != null) Tell(p, "OnMouseUp", null); }
+            if (Input.mouseUp[0] && mousePressed != null) { Tell(mousePressed, "OnMouseUp", null); mousePressed = null; }
         }
 
         internal static void Wake(MonoBehaviour mb)
