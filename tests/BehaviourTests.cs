@@ -5,17 +5,6 @@ using Xunit;
 /// <summary>The small behaviours that animate, place or remove objects, each on a bare scene built here.</summary>
 public class BehaviourTests : Play
 {
-    /// <summary>A bare scene: a main camera at (0, 0, -20) and the player at (12, 0, 0).</summary>
-    static Transform Stage()
-    {
-        var cam = new GameObject("Main Camera") { tag = "MainCamera" };
-        cam.AddComponent<Camera>();
-        cam.transform.position = new Vector3(0, 0, -20);
-        var pc = new GameObject("PC") { tag = "Player" };
-        pc.AddComponent<PC>();
-        pc.transform.position = new Vector3(12, 0, 0);
-        return pc.transform;
-    }
     static Transform Bare(string name, Transform parent = null)
     {
         var t = new GameObject(name).transform;
@@ -110,14 +99,15 @@ public class BehaviourTests : Play
     [Fact]
     public void EffectsTurnToThePlayerOrFadeTowardTheCameraAndGrowToTheirMaximum()
     {
-        var player = Stage();
+        var player = Stage().transform;
+        player.position = new Vector3(12, 0, 0);
         var fx = Make<LookAtPlayer>("Flash"); fx._scale = true; fx.scaleSpeed = 2; fx.MAXscale = 1;
         fx.transform.position = new Vector3(10, 4, 0);
         var glow = Make<LookAtPlayer>("Glow"); glow._lookAtCamera = true; glow.gameObject.AddComponent<Renderer>();
         glow.transform.position = new Vector3(3, 0, 0);
         Engine.Run(10);
         Assert.True((fx.transform.forward - (player.position - fx.transform.position).normalized).magnitude < 0.001f);
-        Assert.True((glow.transform.forward - new Vector3(-3, 0, -20).normalized).magnitude < 0.001f);
+        Assert.True((glow.transform.forward - new Vector3(-3, 0, -10).normalized).magnitude < 0.001f);
         Assert.Equal(0.9f, glow.GetComponent<Renderer>().material.color.a, 3);
         Assert.Equal(new Vector3(1, 1, 1), glow.transform.localScale);
         Engine.Run(60);
@@ -127,7 +117,7 @@ public class BehaviourTests : Play
     [Fact]
     public void BarsKeepTheirPlaceAndFollowThePlayersHeight()
     {
-        var player = Stage();
+        var player = Stage().transform;
         var enemy = Bare("Enemy");
         var bar = Make<VitalBarStayInPlace>("Bar", enemy);
         var beam = Make<SamePosYasPlayer>("Beam", enemy);

@@ -37,8 +37,7 @@ public class BridgeAndSaveTests : Play
         SaveAndLoad menu = null;
         Engine.Build(() =>
         {
-            var pc = new GameObject("PC") { tag = "Player" };
-            pc.AddComponent<PC>();
+            var pc = Stage();
             var ph = pc.AddComponent<PlayerHealth>();
             ph.enabled = false; ph.Level = 3; ph.coins = 40;
             pc.transform.position = new Vector3(1, 2, 0);

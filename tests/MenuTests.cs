@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -89,24 +88,17 @@ public class MenuTests : Play
     [Fact]
     public void RankLabelFollowsTheSavedRankCounts()
     {
-        string file = Path.GetTempFileName();
-        try
-        {
-            Fresh(file);
-            Title();
-            Click("NEW GAME"); Click("Confirm"); Engine.Run(1);
-            Assert.True(Shows("None"));
-            GS.Recruit = 5; Engine.Run(1);
-            Assert.True(Shows("Recruit"));
-            GS.Veteran = 5; Engine.Run(1);
-            Assert.True(Shows("Veteran"));
-            Fresh(file);
-            Title();
-            Assert.Equal(5, GS.Veteran);
-            GS.Elite = 5; GS._Stage = 1; GS._pauseGame = true; Engine.Run(2);
-            Assert.Contains(Engine.Drawn, d => d.text == "Elite" && d.style == "Text");
-        }
-        finally { File.Delete(file); }
+        Restart();
+        Click("NEW GAME"); Click("Confirm"); Engine.Run(1);
+        Assert.True(Shows("None"));
+        GS.Recruit = 5; Engine.Run(1);
+        Assert.True(Shows("Recruit"));
+        GS.Veteran = 5; Engine.Run(1);
+        Assert.True(Shows("Veteran"));
+        Restart();
+        Assert.Equal(5, GS.Veteran);
+        GS.Elite = 5; GS._Stage = 1; GS._pauseGame = true; Engine.Run(2);
+        Assert.Contains(Engine.Drawn, d => d.text == "Elite" && d.style == "Text");
     }
 
     [Fact]

@@ -1,5 +1,6 @@
 // Test helpers: a fresh engine with example's Scene1, and a player's clicks on what the game drew.
 using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -9,11 +10,22 @@ using Object = UnityEngine.Object;
 
 public abstract class Play : IDisposable
 {
+    string saveFile;
     protected Play() => Fresh(null);
     /// <summary>A fresh start of the engine, quiet, with PlayerPrefs kept in the given file (none if null).</summary>
-    protected static void Fresh(string prefsFile) { Engine.Reset(prefsFile); Engine.Echo = false; }
-    /// <summary>No script may throw while a job runs.</summary>
-    public void Dispose() { if (Engine.Errors.Count > 0) Assert.Fail(Engine.Errors.Count + " script errors, the first: " + Engine.Errors[0]); }
+    static void Fresh(string prefsFile) { Engine.Reset(prefsFile); Engine.Echo = false; }
+    /// <summary>Starts the game over at the title, with PlayerPrefs kept in this test's own file, as across a restart.</summary>
+    protected void Restart()
+    {
+        Fresh(saveFile ??= Path.GetTempFileName());
+        Title();
+    }
+    /// <summary>No script may throw while a job runs; the test's save file goes.</summary>
+    public void Dispose()
+    {
+        if (saveFile != null) File.Delete(saveFile);
+        if (Engine.Errors.Count > 0) Assert.Fail(Engine.Errors.Count + " script errors, the first: " + Engine.Errors[0]);
+    }
 
     protected static GameSettings GS => GameObject.FindGameObjectWithTag("GM").GetComponent<GameSettings>();
     protected static PlayerHealth PH => PC.Instance.GetComponent<PlayerHealth>();
@@ -77,6 +89,17 @@ public abstract class Play : IDisposable
         Engine.Run(1);
     }
     protected static GameObject[] Tagged(string tag) => GameObject.FindGameObjectsWithTag(tag);
+
+    /// <summary>A bare stage for a test's own scene: a main camera at (0, 0, -10) looking along z, and the player, tagged "Player" with PC, at the origin.</summary>
+    protected static GameObject Stage()
+    {
+        var cam = new GameObject("Main Camera") { tag = "MainCamera" };
+        cam.AddComponent<Camera>();
+        cam.transform.position = new Vector3(0, 0, -10);
+        var pc = new GameObject("PC") { tag = "Player" };
+        pc.AddComponent<PC>();
+        return pc;
+    }
 }
 
 public abstract class Mission : Play

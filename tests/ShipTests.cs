@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -128,23 +127,16 @@ public class ShipTests : Mission
     [Fact]
     public void ExperienceLevelsUpAndTheSaveIsReadBackAtTheNextStart()
     {
-        string file = Path.GetTempFileName();
-        try
-        {
-            Fresh(file);
-            Title();
-            Assert.Equal((1, 100f), (PlayerPrefs.GetInt("Level"), PlayerPrefs.GetFloat("MAXexp")));
-            Assert.Equal(1, PlayerPrefs.GetInt("Movement"));
-            PH.AddjustCurrentExperience(100);
-            Assert.Equal((2, 1, 0f, 130f), (PH.Level, PH.PointsToSpend, PH.CURExp, PH.MAXExp));
-            PH.coins = 7; PH.killCounter = 3; PH.TotalCoins = 9; PH.CURExp = 12; PH.shipsDestroyed = 4;
-            Engine.Run(1);
-            Fresh(file);
-            Title();
-            Assert.Equal((2, 1, 12f, 130f), (PH.Level, PH.PointsToSpend, PH.CURExp, PH.MAXExp));
-            Assert.Equal((7, 3, 9, 4), (PH.coins, PH.killCounter, PH.TotalCoins, PH.shipsDestroyed));
-        }
-        finally { File.Delete(file); }
+        Restart();
+        Assert.Equal((1, 100f), (PlayerPrefs.GetInt("Level"), PlayerPrefs.GetFloat("MAXexp")));
+        Assert.Equal(1, PlayerPrefs.GetInt("Movement"));
+        PH.AddjustCurrentExperience(100);
+        Assert.Equal((2, 1, 0f, 130f), (PH.Level, PH.PointsToSpend, PH.CURExp, PH.MAXExp));
+        PH.coins = 7; PH.killCounter = 3; PH.TotalCoins = 9; PH.CURExp = 12; PH.shipsDestroyed = 4;
+        Engine.Run(1);
+        Restart();
+        Assert.Equal((2, 1, 12f, 130f), (PH.Level, PH.PointsToSpend, PH.CURExp, PH.MAXExp));
+        Assert.Equal((7, 3, 9, 4), (PH.coins, PH.killCounter, PH.TotalCoins, PH.shipsDestroyed));
     }
 
     [Fact]

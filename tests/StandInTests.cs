@@ -27,17 +27,13 @@ public class StandInTests : Play
         PowerUps pickup = null;
         Engine.Build(() =>
         {
-            var pc = new GameObject("PC") { tag = "Player" };
-            pc.AddComponent<PC>();
+            var pc = Stage();
             pc.AddComponent<BoxCollider>();
             foreach (var b in new MonoBehaviour[] { pc.AddComponent<PlayerHealth>(), pc.AddComponent<ShipSettings>(), pc.AddComponent<SpecialWeaponScript>() })
                 b.enabled = false;
             pc.AddComponent<AudioSource>();
             pc.GetComponent<PlayerHealth>().MAXHealth = 100;
             pc.GetComponent<PlayerHealth>().CURHealth = 10;
-            var cam = new GameObject("Camera") { tag = "MainCamera" };
-            cam.AddComponent<Camera>();
-            cam.transform.position = new Vector3(0, 0, -10);
             var p = new GameObject("Pickup");
             p.transform.position = new Vector3(3, 0, 0);
             p.AddComponent<BoxCollider>();
