@@ -4,7 +4,7 @@ using System.Collections;
 /// <summary>
 /// Ending cutscene driven by time since enable: clears effects and enemies every frame, shrinks and
 /// tumbles the black hole, then drops upgrade parts and changes the radio text at fixed times until
-/// it destroys itself after 60 seconds.
+/// it hides itself after 60 seconds; GameSettings shows it again for the next ending.
 /// </summary>
 public class EndingBlackHole : MonoBehaviour
 {
@@ -334,10 +334,9 @@ public class EndingBlackHole : MonoBehaviour
                 
 		}
 
-		// Cleanup happens after Destroy is called; Destroy takes effect at end of frame, so these
-		// field writes still run.
+		// Hidden, not destroyed: the object is GameSettings.Ending, shown again for every stage 6.
 		if(timer > 60){
-			Destroy(transform.gameObject);
+			transform.gameObject.SetActive(false);
 			_GS._createdBy = false;
 			_GS._freezeForCutscene = false;
 			
@@ -380,7 +379,7 @@ public class EndingBlackHole : MonoBehaviour
         	mySkin.GetStyle("EndingButton").fontSize = Screen.width / 50;
 		    if (GUI.Button(new Rect(Screen.width/1.5f, Screen.height / 1.3f, Screen.width / 3, Screen.height/5), "Skip", "EndingButton"))
 		    {
-			    Destroy(transform.gameObject);
+			    transform.gameObject.SetActive(false);
 			    _GS._createdBy = false;
 			    _GS._freezeForCutscene = false;
 			

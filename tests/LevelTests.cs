@@ -203,9 +203,14 @@ public class LevelTests : Enemies
     }
 
     [Fact]
-    public void TheBlackHoleLeadsThroughTheEndingBackToTheTitle()
+    public void TheBlackHoleOfTheEyeLeadsThroughTheEndingBackToTheTitle()
     {
-        StartMission1();
+        Title();
+        Click("NEW GAME"); Click("Confirm"); Engine.Run(1);
+        GS._StageUnlock = 5; Engine.Run(1);
+        Click("The Eye"); Engine.Run(1);
+        Click("LogoSelected"); Engine.Run(2);
+        Click("Skip"); Engine.Run(1);
         SS.moveSpeed = 3; SS.shieldLevel = 5;
         Object.Instantiate(GS.Level5.GetComponent<LandscapeTravel>().BOSS.GetComponent<SpawnShips>().Ships[0].GetChild(0).GetComponent<EnemyHealth>().BlackHole,
             PC.Instance.transform.position, Quaternion.identity);
@@ -213,6 +218,7 @@ public class LevelTests : Enemies
         Assert.Equal(6, GS._Stage);
         Engine.Run(1);
         Assert.True(GS._freezeForCutscene);
+        Assert.False(Shows(GS.Level5.GetComponent<LandscapeTravel>().mission5Brief));
         Assert.False(GS.Ship.gameObject.activeSelf || GS.ShipHudBars.gameObject.activeSelf || GS.ObjectHUD.gameObject.activeSelf || GS._showHUD);
         var ending = GS.Ending.GetComponent<EndingBlackHole>();
         Assert.True(ending.gameObject.activeSelf);
@@ -230,19 +236,21 @@ public class LevelTests : Enemies
         Engine.Run(60 * 31);
         Assert.True(Shows("Developed by : Cylelin"));
         Engine.Run(60 * 10);
-        Assert.True(ending == null);
+        Assert.False(ending.gameObject.activeSelf);
         Assert.Equal((0, false), (GS._Stage, GS._freezeForCutscene));
         Engine.Run(2);
         Assert.True(GS._title);
     }
 
     [Fact]
-    public void EndingSkipReturnsToTheTitle()
+    public void EndingSkipReturnsToTheTitleAndTheEndingPlaysAgain()
     {
         StartMission1();
         GS._Stage = 6; Engine.Run(60 * 5);
         Click("Skip"); Engine.Run(2);
         Assert.Equal((0, false, false), (GS._Stage, GS._freezeForCutscene, GS._createdBy));
+        GS._Stage = 6; Engine.Run(60 * 5);
+        Assert.NotNull(Find("Skip"));
     }
 
     [Fact]

@@ -111,12 +111,12 @@ namespace UnityEngine
             Physics();
             Mouse();
             Starts();
-            foreach (var mb in Live()) if (mb.started && mb.enabled) Call(mb, "Update");
+            foreach (var mb in Live()) if (Runs(mb)) Call(mb, "Update");
             foreach (var r in routines.ToList())
                 if (routines.Contains(r) && r.afterFrame < frame && Time.time >= r.until) Resume(r);
-            foreach (var mb in Live()) if (mb.started && mb.enabled) Call(mb, "LateUpdate");
+            foreach (var mb in Live()) if (Runs(mb)) Call(mb, "LateUpdate");
             GUI.drawn.Clear();
-            foreach (var mb in Live()) if (mb.started && mb.enabled) Call(mb, "OnGUI");
+            foreach (var mb in Live()) if (Runs(mb)) Call(mb, "OnGUI");
             GUI.click = null;
 
             while (pendingDestroy.Count > 0)
@@ -130,6 +130,8 @@ namespace UnityEngine
             if (pendingLevel != null) { string l = pendingLevel; pendingLevel = null; LoadScene(l); }
         }
 
+        // Checked at each call, as Unity does: an earlier call this phase may have switched it off.
+        static bool Runs(MonoBehaviour mb) => mb.started && mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy;
         static void Starts()
         {
             foreach (var mb in Live()) if (!mb.started && mb.enabled) { mb.started = true; Call(mb, "Start"); }
