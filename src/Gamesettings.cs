@@ -364,6 +364,7 @@ public class GameSettings : MonoBehaviour {
 						ResetAllAchievements();
 						_Stage = 1;
 						_pauseGame = true;
+						_yesNew = false;
 					}
 				}
 

@@ -66,7 +66,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void PauseStopsTimeLeadsThroughHelpAndReturnsToTheTitle()
+    public void PauseStopsTimeLeadsThroughHelpAndReturnsToTheTitleWithNewGameUnarmed()
     {
         StartMission1();
         Press("c"); Engine.Run(1);
@@ -83,6 +83,8 @@ public class MenuTests : Play
         Click("MAIN MENU"); Engine.Run(1);
         Assert.Equal(0, GS._Stage);
         Assert.Equal(GS.TitleMusic, Music.played.Last());
+        Assert.NotNull(Find("NEW GAME"));
+        Assert.Null(Find("Confirm"));
     }
 
     [Fact]
