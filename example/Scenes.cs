@@ -174,6 +174,7 @@ public static class Scenes
         void Shoot(string name, float x, System.Action<Buttons> flag)
         {
             var t = Box(Obj(name, shoot, x, -6, -3), 1.2f);
+            t.rotation = Quaternion.Euler(0, 180, 0); // faces the camera, so a pressed button moves towards it
             var s = Add<Buttons>(t);
             flag(s);
             s.Button = t; s.ButtonPressed = Obj(name + "Pressed", shoot, x, -6, -2.8f); s.Light = Obj(name + "Light", t); s.movebuttonUp = 1;
@@ -182,7 +183,18 @@ public static class Scenes
         Shoot("BombButton", 12, s => s._bombButton = true);
         Shoot("AirStrikeButton", 14, s => s._airStrikeButton = true);
         gs.ShootButtons = shoot;
-        gs.OnScreenButtons = Obj("OnScreenButtons");
+
+        // Out-of-bounds zones just outside the camera's view (half height 7, half width 7 * 16/9) on the four sides
+        void Border(string name, float x, float y, float w, float h)
+        {
+            var t = Obj(name, null, x, y, 0);
+            t.gameObject.tag = "Border";
+            Add<BoxCollider>(t).size = new Vector3(w, h, 4);
+        }
+        Border("BorderRight", 5.8f + 12.44f + 1, 0.9f, 2, 20);
+        Border("BorderLeft", 5.8f - 12.44f - 1, 0.9f, 2, 20);
+        Border("BorderTop", 5.8f, 0.9f + 7 + 1, 30, 2);
+        Border("BorderBottom", 5.8f, 0.9f - 7 - 1, 30, 2);
 
         // Levels
         gs.Level0 = Obj("Level0");

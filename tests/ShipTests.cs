@@ -66,7 +66,7 @@ public class ShipTests : Mission
     }
 
     [Fact]
-    public void DamageIsClampedTheShieldRegeneratesAndBordersHurt()
+    public void DamageIsClampedTheShieldRegeneratesAndTheScreenEdgesHurt()
     {
         StartMission1();
         PH.AddjustCurrentShield(-500); PH.AddjustCurrentHealth(500);
@@ -77,18 +77,14 @@ public class ShipTests : Mission
         SS.shieldDuration = 5; Engine.Run(1);
         Assert.True(PH.Immunity.gameObject.activeSelf && PH._immuneToDmg);
         SS.shieldDuration = 0; Engine.Run(2);
-        GameObject border = null;
-        Engine.Build(() =>
-        {
-            border = new GameObject("Border") { tag = "Border" };
-            border.transform.position = Ship.position;
-            border.AddComponent<BoxCollider>().size = new Vector3(4, 4, 4);
-        });
-        float health = PH.CURHealth;
-        Engine.Run(6);
+        Engine.SetKey("right", true);
+        Until(() => Shows("Out of bounds!"));
+        Engine.SetKey("right", false);
+        float health = PH.CURHealth, shield = PH.CURShield;
+        Engine.Run(5);
         Assert.Equal(health - 10, PH.CURHealth, 3);
-        Assert.True(Shows("Out of bounds!"));
-        border.transform.position = new Vector3(50, 50, 0); Engine.Run(2);
+        Assert.True(PH.CURShield < shield);
+        Engine.SetKey("left", true); Engine.Run(10);
         Assert.False(Shows("Out of bounds!"));
     }
 

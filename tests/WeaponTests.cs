@@ -85,6 +85,18 @@ public class WeaponTests : Mission
     }
 
     [Fact]
+    public void TheAirStrikeButtonFiresAgainAfterItsCooldown()
+    {
+        StartMission1();
+        var button = GameObject.Find("AirStrikeButton").transform;
+        ClickOn(button); Engine.Run(1);
+        Assert.Equal(2, SW.AirStrikeAvailable);
+        Engine.Run(60 * 11);
+        ClickOn(button); Engine.Run(1);
+        Assert.Equal(1, SW.AirStrikeAvailable);
+    }
+
+    [Fact]
     public void CooldownsLightTheButtonsAndLevelsSetTheSpecs()
     {
         StartMission1();
