@@ -184,17 +184,18 @@ public static class Scenes
         Shoot("AirStrikeButton", 14, s => s._airStrikeButton = true);
         gs.ShootButtons = shoot;
 
-        // Out-of-bounds zones just outside the camera's view (half height 7, half width 7 * 16/9) on the four sides
+        // Out-of-bounds zones just outside the camera's view on the four sides
+        float viewH = cam.GetComponent<Camera>().orthographicSize, viewW = viewH * Screen.width / Screen.height;
         void Border(string name, float x, float y, float w, float h)
         {
-            var t = Obj(name, null, x, y, 0);
+            var t = Obj(name, null, cam.position.x + x, cam.position.y + y, 0);
             t.gameObject.tag = "Border";
             Add<BoxCollider>(t).size = new Vector3(w, h, 4);
         }
-        Border("BorderRight", 5.8f + 12.44f + 1, 0.9f, 2, 20);
-        Border("BorderLeft", 5.8f - 12.44f - 1, 0.9f, 2, 20);
-        Border("BorderTop", 5.8f, 0.9f + 7 + 1, 30, 2);
-        Border("BorderBottom", 5.8f, 0.9f - 7 - 1, 30, 2);
+        Border("BorderRight", viewW + 1, 0, 2, 20);
+        Border("BorderLeft", -viewW - 1, 0, 2, 20);
+        Border("BorderTop", 0, viewH + 1, 30, 2);
+        Border("BorderBottom", 0, -viewH - 1, 30, 2);
 
         // Levels
         gs.Level0 = Obj("Level0");

@@ -205,11 +205,7 @@ public class LevelTests : Enemies
     [Fact]
     public void TheBlackHoleOfTheEyeLeadsThroughTheEndingBackToTheTitle()
     {
-        Title();
-        Click("NEW GAME"); Click("Confirm"); Engine.Run(1);
-        GS._StageUnlock = 5; Engine.Run(1);
-        Click("The Eye"); Engine.Run(1);
-        Click("LogoSelected"); Engine.Run(2);
+        StartMission("The Eye", 5);
         Click("Skip"); Engine.Run(1);
         SS.moveSpeed = 3; SS.shieldLevel = 5;
         Object.Instantiate(GS.Level5.GetComponent<LandscapeTravel>().BOSS.GetComponent<SpawnShips>().Ships[0].GetChild(0).GetComponent<EnemyHealth>().BlackHole,

@@ -65,11 +65,14 @@ public abstract class Play : IDisposable
     protected static void Press(string key) { Engine.SetKey(key, true); Engine.Step(); Engine.SetKey(key, false); Engine.Step(); }
 
     /// <summary>From the title: NEW GAME, Confirm, then The Rock; mission 1 runs, unpaused.</summary>
-    protected static void StartMission1()
+    protected static void StartMission1() => StartMission("The Rock", 1);
+    /// <summary>From the title: NEW GAME, Confirm, stages unlocked up to the given one, then that stage's button; the mission runs, unpaused.</summary>
+    protected static void StartMission(string stage, int unlock)
     {
         Title();
-        Click("NEW GAME"); Click("Confirm"); Engine.Run(2);
-        Click("The Rock"); Engine.Run(1);
+        Click("NEW GAME"); Click("Confirm"); Engine.Run(1);
+        GS._StageUnlock = unlock; Engine.Run(1);
+        Click(stage); Engine.Run(1);
         Click("LogoSelected"); Engine.Run(2);
     }
     /// <summary>Runs frames until the condition holds, at most ten seconds of them.</summary>

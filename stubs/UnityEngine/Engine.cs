@@ -111,12 +111,12 @@ namespace UnityEngine
             Physics();
             Mouse();
             Starts();
-            foreach (var mb in Live()) if (Runs(mb)) Call(mb, "Update");
+            foreach (var mb in Live()) if (mb.started && Active(mb)) Call(mb, "Update");
             foreach (var r in routines.ToList())
                 if (routines.Contains(r) && r.afterFrame < frame && Time.time >= r.until) Resume(r);
-            foreach (var mb in Live()) if (Runs(mb)) Call(mb, "LateUpdate");
+            foreach (var mb in Live()) if (mb.started && Active(mb)) Call(mb, "LateUpdate");
             GUI.drawn.Clear();
-            foreach (var mb in Live()) if (Runs(mb)) Call(mb, "OnGUI");
+            foreach (var mb in Live()) if (mb.started && Active(mb)) Call(mb, "OnGUI");
             GUI.click = null;
 
             while (pendingDestroy.Count > 0)
@@ -131,7 +131,7 @@ namespace UnityEngine
         }
 
         // Checked at each call, as Unity does: an earlier call this phase may have switched it off.
-        static bool Runs(MonoBehaviour mb) => mb.started && mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy;
+        static bool Active(MonoBehaviour mb) => mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy;
         static void Starts()
         {
             foreach (var mb in Live()) if (!mb.started && mb.enabled) { mb.started = true; Call(mb, "Start"); }
@@ -195,7 +195,7 @@ namespace UnityEngine
         internal static void Wake(MonoBehaviour mb)
         {
             if (!mb.awoken) { mb.awoken = true; Call(mb, "Awake"); }
-            if (mb.enabled && mb.gameObject.activeInHierarchy && !mb.destroyed) Call(mb, "OnEnable");
+            if (Active(mb)) Call(mb, "OnEnable");
         }
         internal static void Activate(GameObject go)
         {
