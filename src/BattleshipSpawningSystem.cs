@@ -20,11 +20,12 @@ public class BattleshipSpawningSystem : MonoBehaviour
 	
 	void Update() 
 	{
-		// SendMessage starts the coroutine; _enable becomes true only after the first wait, so
-		// each frame until then starts another coroutine.
+		// SendMessage starts the coroutine; _enable is set at once, so only one cycle runs at a
+		// time, and the coroutine clears it when the cycle ends.
 		if(_enable == false && _enableRespawning == true)
 			{
 			SendMessage("EnableDisableTimerF");
+			_enable = true;
 			}
 			
 		if(_moveleft == true)

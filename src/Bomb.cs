@@ -79,23 +79,20 @@ public class Bomb : MonoBehaviour
         Transform nukeExplosionExplosion = Instantiate(_SwS.Explosion, new Vector3(transform.transform.position.x, transform.transform.position.y - .5f, transform.transform.position.z), transform.rotation) as Transform;
         nukeExplosionExplosion.LookAt(Camera.main.GetComponent<Camera>().transform);
         nukeExplosionExplosion.localScale = new Vector3(0.13f, 0.13f, 0.13f);
-        yield return new WaitForSeconds(0.2f);
-        Destroy(nukeExplosionExplosion.transform.gameObject);
+        // Timed destroys, since the bomb may be destroyed in this frame, which ends this coroutine.
+        Destroy(nukeExplosionExplosion.transform.gameObject, 0.2f);
         // The material copy made by reading renderer.material is freed explicitly to avoid leaking
         // it.
-        DestroyImmediate(nukeExplosionExplosion.GetComponent<Renderer>().material);
+        Destroy(nukeExplosionExplosion.GetComponent<Renderer>().material, 0.2f);
+        yield return new WaitForSeconds(0.2f);
     }
     IEnumerator SpawnAndDestroyExplosionBomb()
     {
         Transform Explosion = Instantiate(_SwS.hitGroundExplosion, new Vector3(transform.transform.position.x, transform.transform.position.y - .5f, transform.transform.position.z), transform.rotation) as Transform;
         Explosion.LookAt(Camera.main.GetComponent<Camera>().transform);
         Explosion.localScale = new Vector3(0.2f, 0.2f, 0.2f);
+        Destroy(Explosion.transform.gameObject, 0.5f);
+        Destroy(Explosion.GetComponent<Renderer>().material, 0.5f);
         yield return new WaitForSeconds(0.5f);
-        // Null check covers the explosion being destroyed elsewhere during the wait.
-        if (Explosion != null)
-        {
-            Destroy(Explosion.transform.gameObject);
-            DestroyImmediate(Explosion.GetComponent<Renderer>().material);
-        }
     }
 }

@@ -104,9 +104,9 @@ public class EndingBlackHole : MonoBehaviour
 		    transform.localScale = new Vector3 (Scale,Scale,Scale);
             transform.rotation = Quaternion.Euler(-5 + a, 180 + b, 0 + c);
 		}
-		// timer gains deltaTime before this test, so it is 0 here only on a frame with zero
-		// deltaTime.
-		if(timer == 0){
+		// timer gains deltaTime before this test, so the first frame after enable is the one where
+		// it is no more than this frame's deltaTime.
+		if(timer <= Time.deltaTime){
 			GetComponent<AudioSource>().PlayOneShot(Danger[Random.Range(0, Danger.Length)]);
 		}
 		

@@ -115,6 +115,7 @@ transform.GetComponent<MeshFilter>().mesh = mainMesh;
         // on the first frame.
         HitAgro = CURhealth;
                 CURhealth = (int)((CURhealth/MAXhealth)*(MAXhealth));
+        CNThealth = CURhealth;
 }
 IEnumerator ShieldGraphicsEnable ()
 {
@@ -679,7 +680,7 @@ private float dropChance;
 /// </summary>
 public IEnumerator ItemDrop ()
 {
-	if(Drops!=null)
+	if(Drops!=null && Drops.Length>0)
 	{
         	Transform clone = Instantiate(Drops[Random.Range(0,Drops.Length)],
                 	new Vector3(transform.position.x, transform.position.y, 0), transform.rotation) as Transform;

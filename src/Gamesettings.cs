@@ -1026,9 +1026,8 @@ public class GameSettings : MonoBehaviour {
 					
 					if(!_achievements)
 					{
-						// This test is false only when both _help and _help2PlayScreen are set,
-						// which the help chain never does at the same time.
-						if(!_help || !_help2PlayScreen)
+						// The sponsor button is hidden while any help page is shown.
+						if(!_help && !_help2PlayScreen)
 						{ 
 							if(!_help3Legend)
 							{
@@ -1096,14 +1095,15 @@ public class GameSettings : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// This clears coin and kill totals and the stored best score. BestScoreTrue is untouched, so
-	/// the best score is not recaptured later.
+	/// This clears coin and kill totals and the stored best score, and BestScoreTrue, so the new
+	/// run's best score is captured again.
 	/// </summary>
 	void ResetAllAchievements(){
 		_ph.TotalCoins = 0;
 		_ph.killCounter = 0;
 		BestScore = 0;
 		PlayerPrefs.SetInt("BestScore" , 0);
+		PlayerPrefs.SetInt("BestScoreTrue" , 0);
 	}
 	
 	

@@ -197,9 +197,9 @@ public class Gun : MonoBehaviour {
 		
 		float spread = Random.Range(-Spread,Spread);
 		
-		// The spread replaces the aim angle rather than adding to it. With Spread 5, bullets leave
-		// at -5 to 5 degrees about z.
-		transform.rotation = Quaternion.Euler(0,0,spread);
+		// The spread is added to the aim angle. With Spread 5, bullets leave within 5 degrees of
+		// it about z.
+		transform.rotation = transform.rotation * Quaternion.Euler(0,0,spread);
 		
 		if (CURammo > 0)
 		{

@@ -131,8 +131,8 @@ public class HomingMissile : MonoBehaviour
 
             _SwS.GetComponent<AudioSource>().PlayOneShot(_SwS.homingExplode);
 
-            // Destroying here ends the pending coroutines on this rocket, but the explosion object
-            // outlives it.
+            // Destroying here ends the pending coroutines on this rocket; the explosion is removed on
+            // the engine's timer set when it spawned.
             Destroy(transform.gameObject); //destroy rocket on impact
         }
     }
@@ -148,8 +148,8 @@ public class HomingMissile : MonoBehaviour
         Transform rocketExplosion = Instantiate(_SwS.NormalExplosion, new Vector3(transform.transform.position.x, transform.transform.position.y, transform.transform.position.z), transform.rotation) as Transform;
         rocketExplosion.LookAt(Camera.main.GetComponent<Camera>().transform);
         rocketExplosion.localScale = new Vector3(0.1f, 0.1f, 0.1f);
+        Destroy(rocketExplosion.transform.gameObject, 0.2f);
+        Destroy(rocketExplosion.GetComponent<Renderer>().material, 0.2f);
         yield return new WaitForSeconds(0.2f);
-        Destroy(rocketExplosion.transform.gameObject);
-        DestroyImmediate(rocketExplosion.GetComponent<Renderer>().material);
     }
 }

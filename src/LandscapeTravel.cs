@@ -264,7 +264,7 @@ public class LandscapeTravel : MonoBehaviour {
 			}
 		}else{
 			// resume landscape rotation until boss restricts it to 0
-			if(_freezeLandAtBoss) {_speed0 = false; _speed1 = true;}
+			if(_freezeLandAtBoss && _speed0) {_speed0 = false; _speed1 = true;}
 
 			// rotate skybox (level2...the one with toxic galaxy)
 			if(_secondPlaneRotation) { _rskb.rotationspeed_y = -5f; }

@@ -69,11 +69,13 @@ public class MouseLookBones : MonoBehaviour {
 	void ScopeSens() {
 		sensitivityX = sensitivityX/2;
 		sensitivityY = sensitivityY/2;
+		sensitivityZ = sensitivityZ/2;
 	}
 	
 	void ScopeSensBack() {
 		sensitivityX = sensitivityX*2;
 		sensitivityY = sensitivityY*2;
+		sensitivityZ = sensitivityZ*2;
 	}
 	
 }

@@ -92,7 +92,7 @@ public class PlayerHealth : MonoBehaviour
 	public float s;
 	public float d;
 	public float f;
-	private float pitchVariable;
+	private float pitchVariable = 1;
 	private bool _enableShop;
     // Use this for initialization
     void Start()
@@ -104,6 +104,7 @@ public class PlayerHealth : MonoBehaviour
         // Loads the saved totals. GetInt gives 0 when a key has never been saved.
         TotalCoins = PlayerPrefs.GetInt("AchievementTotalCoins");
         coins = PlayerPrefs.GetInt("coins");
+        coinsChangeCNT = coins;
         killCounter = PlayerPrefs.GetInt("killCounter");
         shipsDestroyed = PlayerPrefs.GetInt("shipsDestroyed");
 		
@@ -425,13 +426,16 @@ public class PlayerHealth : MonoBehaviour
 				SendMessage("DestroyPC");
 				_spawnDebrisOnce=true;
 				}
-				// Returning from failure resets the stage to -1, restores one life, clears all
-				// enemies and pauses the game.
+				// Returning from failure resets the stage to -1, restores one life at full health,
+				// clears all enemies and pauses the game.
 				if (GUI.Button(new Rect(Screen.width /3, Screen.height / 2.7f , Screen.width/3, Screen.height /4), string.Empty,"MissionFailed"))
                 {
 					_GS._Stage=-1;
 					_GS._showHUD=true;
 					Lives=1;
+					_take1_life=false;
+					CURHealth=MAXHealth;
+					CURShield=MAXShield;
 					Ship.gameObject.SetActive(true);
 					_respawn=false;
 					GameObject[] obj;

@@ -146,12 +146,12 @@ public class Rocket : MonoBehaviour{
 		rocketExplosion.localRotation = Quaternion.Euler(0 , 180, randomRotation);
 		dust.LookAt(Camera.main.GetComponent<Camera>().transform);
 		
-		yield return new WaitForSeconds(0.2f);
-		Destroy(rocketExplosion.transform.transform.gameObject);
-		if (dust != null)
-			Destroy (dust.transform.transform.gameObject);
+		// Timed destroys, since the rocket is destroyed on impact and this coroutine ends with it.
+		Destroy(rocketExplosion.transform.transform.gameObject, 0.2f);
+		Destroy (dust.transform.transform.gameObject, 0.2f);
 		
-		DestroyImmediate(rocketExplosion.GetComponent<Renderer>().material);
-		DestroyImmediate(dust.GetComponent<Renderer>().material);
+		Destroy(rocketExplosion.GetComponent<Renderer>().material, 0.2f);
+		Destroy(dust.GetComponent<Renderer>().material, 0.2f);
+		yield return new WaitForSeconds(0.2f);
 	}
 }

@@ -89,8 +89,9 @@ public class SaveAndLoad : MonoBehaviour {
 				if(GUI.Button(new Rect(Screen.width /2 - 130, Screen.height / 2 + 10, 120, 120), string.Empty, "Confirm"))
 				{
 					// This wipes every saved key at once, so a later Load Game reads defaults, not
-					// the last save.
+					// the last save, and closes the question.
 					PlayerPrefs.DeleteAll ();
+					_newgame = false;
 				}	
 				if(GUI.Button(new Rect(Screen.width /2 + 20, Screen.height / 2 + 10, 120, 120), string.Empty, "Decline"))
 				{
@@ -121,8 +122,8 @@ public class SaveAndLoad : MonoBehaviour {
 				_enableSkillSet = true;
 				Joystick.gameObject.SetActive(true); //reactivate joystic
 
-				// Returns the player to the spot stored when the menu opened; the flag keeps this
-				// to one move per close.
+				// Returns the player to the spot stored when the menu opened, or loaded while it was
+				// open; the flag keeps this to one move per close.
 				if(_teleportOnce)
 				{
 					PC.Instance.transform.position = TeleportBack.transform.position;
@@ -213,11 +214,11 @@ public class SaveAndLoad : MonoBehaviour {
 			{
 				_newgame = false;
 
-				// Position is saved next to level and money; Load Game restores only the position
-				// and just prints the other keys.
+				// Position is saved next to level and money, and Load Game restores all three. With
+				// the menu open the player stands at the viewing spot, so the spot to return to is saved.
 				PlayerPrefs.SetInt("level", _ph.Level);
 				PlayerPrefs.SetInt("money", _ph.coins);
-				PlayerPrefsX.SetVector3("PlayerPosition", PC.Instance.transform.position);
+				PlayerPrefsX.SetVector3("PlayerPosition", _teleportOnce ? TeleportBack.transform.position : PC.Instance.transform.position);
 				Debug.Log("SaveGame");
 				print (PlayerPrefsX.GetVector3("PlayerPosition"));
 			}
@@ -251,6 +252,10 @@ public class SaveAndLoad : MonoBehaviour {
 				// GetVector3 on a missing key, such as after New Game cleared everything, still
 				// returns a value and moves the player to it.
 				PC.Instance.transform.position = PlayerPrefsX.GetVector3("PlayerPosition");
+				// Closing the menu returns the player to TeleportBack, which is now the loaded spot.
+				TeleportBack.transform.position = PC.Instance.transform.position;
+				_ph.Level = PlayerPrefs.GetInt("level");
+				_ph.coins = PlayerPrefs.GetInt("money");
 
 				print(PlayerPrefs.GetInt("questProgress"));
 				print(PlayerPrefs.GetInt("armorlevel"));

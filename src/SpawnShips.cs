@@ -36,13 +36,13 @@ public class SpawnShips : MonoBehaviour
         {
             if (CURSpawns < MAXSpawns)
             {
-                // Each coordinate and the rotation draw their own spawn point index. The ship can
-                // mix x, y and z from different points. The int Random.Range excludes its upper
-                // bound.
-                ship = Instantiate(Ships[Random.Range(0, Ships.Length)], new Vector3(SpawnPoints[Random.Range(0, SpawnPoints.Length)].transform.position.x,
-                SpawnPoints[Random.Range(0, SpawnPoints.Length)].transform.position.y,
-                SpawnPoints[Random.Range(0, SpawnPoints.Length)].transform.position.z),
-                SpawnPoints[Random.Range(0, SpawnPoints.Length)].transform.rotation) as Transform;
+                // One spawn point is drawn for the position and rotation. The int Random.Range
+                // excludes its upper bound.
+                Transform point = SpawnPoints[Random.Range(0, SpawnPoints.Length)];
+                ship = Instantiate(Ships[Random.Range(0, Ships.Length)], new Vector3(point.transform.position.x,
+                point.transform.position.y,
+                point.transform.position.z),
+                point.transform.rotation) as Transform;
 
                 // CURSpawns is reset only in OnEnable when there is no boss, so re-enabling the
                 // object starts a new count.

@@ -169,11 +169,11 @@ public class SpecialWeaponScript : MonoBehaviour {
 			_COOLdownRDYbombs = true;
 		}
 		
-		// When rockets are ready and an enemy is assigned, both the rocket and bomb cooldowns
-		// restart.
+		// The first time rockets are ready with an enemy assigned, both the rocket and bomb
+		// cooldowns restart once.
 		if (_spawnRocketOnce && _COOLdownRDYrockets){
-			_spawnRocketOnce = true;
 			if (enemy != null){
+				_spawnRocketOnce = false;
 				timerRockets = 0;
 				timerBombs = 0;
 			}

@@ -201,6 +201,9 @@ public class BehaviourTests : Play
         Same(Quaternion.Euler(-15, 0, 60), bone.transform.localRotation);
         Engine.Step();
         Assert.True(Camera.main.fieldOfView < 60);
+        bone.SendMessage("ScopeSens");
+        Engine.SetMouse(10, 98); Engine.Step();
+        Same(Quaternion.Euler(-15, 0, 58.5f), bone.transform.localRotation);
     }
 
     [Fact]

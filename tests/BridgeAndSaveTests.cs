@@ -53,13 +53,20 @@ public class BridgeAndSaveTests : Play
         Click("Save Game");
         Assert.Equal((3, 40), (PlayerPrefs.GetInt("level"), PlayerPrefs.GetInt("money")));
         PC.Instance.transform.position = new Vector3(5, 5, 0);
+        var ph = PC.Instance.GetComponent<PlayerHealth>();
+        ph.Level = 7; ph.coins = 0;
         Click("Load Game");
         Assert.Equal(new Vector3(1, 2, 0), Where);
+        Assert.Equal((3, 40), (ph.Level, ph.coins));
 
         ClickAt(80, Screen.height - 80);
         Assert.Equal((new Vector3(0, 0, -5), new Vector3(1, 2, 0)), (Where, menu.TeleportBack.position));
         Assert.Equal(Vector3.forward, PC.Instance.transform.forward);
         Assert.False(menu.Joystick.activeSelf);
+        Click("Save Game");
+        Assert.Equal(new Vector3(1, 2, 0), PlayerPrefsX.GetVector3("PlayerPosition"));
+        PlayerPrefsX.SetVector3("PlayerPosition", new Vector3(2, 3, 0));
+        Click("Load Game");
         Click("arrowL");
         Assert.True((PC.Instance.transform.forward - new Vector3(0.7071f, 0, 0.7071f)).magnitude < 0.001f);
         foreach (float y in new[] { 120f, 220f })
@@ -71,10 +78,11 @@ public class BridgeAndSaveTests : Play
 
         Click("NewGame"); Engine.Run(1);
         Assert.True(Shows("Are You Sure?"));
-        Click("Confirm");
+        Click("Confirm"); Engine.Run(1);
         Assert.False(PlayerPrefs.HasKey("level") || PlayerPrefs.HasKey("PlayerPosition"));
+        Assert.False(Shows("Are You Sure?"));
         ClickAt(80, Screen.height - 80);
-        Assert.Equal(new Vector3(1, 2, 0), Where);
+        Assert.Equal(new Vector3(2, 3, 0), Where);
         Assert.True(menu.Joystick.activeSelf);
         Engine.Run(1);
         Assert.False(Shows("Are You Sure?"));

@@ -257,6 +257,9 @@ public class EnemyTests : Enemies
         Assert.True(hit == null);
         Assert.InRange(PH.CURShield, 0f, 0.1f);
         Assert.Equal(75f, PH.CURHealth);
+        Assert.Equal(0.05f, Engine.objects.First(g => g.name == "AirExplosion" && g.activeInHierarchy).transform.localScale.x, 3);
+        Engine.Run(15);
+        Assert.Equal(0, Count("AirExplosion"));
         SS.shieldDuration = 5; Engine.Run(1);
         Shot(b => b._goForward = true, PC.Instance.transform.position.x + 0.3f, PC.Instance.transform.position.y);
         Engine.Run(2);

@@ -118,6 +118,8 @@ public class ShipTests : Mission
         Assert.Equal((-1, true, 1), (GS._Stage, GS._pauseGame, PH.Lives));
         Assert.False(GS._missionInProgress);
         Assert.Empty(Tagged("Enemy"));
+        Engine.Run(2);
+        Assert.Equal((100f, false), (PH.CURHealth, PH._respawn));
     }
 
     [Fact]

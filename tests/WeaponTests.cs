@@ -28,6 +28,8 @@ public class WeaponTests : Mission
         Assert.True(Count("Bullet") <= 3);
         enemy._mobShielded = true; float health = enemy.CURhealth; Engine.Run(60);
         Assert.Equal(health, enemy.CURhealth);
+        gun._GunDegree = 90; Engine.Run(30);
+        Assert.True(Engine.objects.Last(g => g.name == "Bullet" && g.activeInHierarchy).transform.right.y > 0.99f);
     }
 
     [Fact]
@@ -48,6 +50,7 @@ public class WeaponTests : Mission
         Engine.Run(200);
         Assert.True(SW._COOLdownRDYrockets);
         Assert.Equal(0, Count("Rocket") + Count("Rocket2") + Count("Rocket3"));
+        Assert.Equal(0, Count("NormalExplosion") + Count("AirExplosion"));
     }
 
     [Fact]
@@ -66,6 +69,9 @@ public class WeaponTests : Mission
         Engine.Run(40);
         Assert.True(enemy.CURshield < enemy.MAXshield);
         Assert.InRange(bomb.eulerAngles.z, 260f, 280f);
+        Until(() => { GS.GroundTrigger.gameObject.SetActive(true); return Count("GroundExplosion") > 0; }); // mission 1 hides the ground each frame
+        Engine.Run(40);
+        Assert.Equal(0, Count("GroundExplosion"));
     }
 
     [Fact]
@@ -131,7 +137,8 @@ public class WeaponTests : Mission
         Object.Instantiate(SW.HomingMissle, PC.Instance.transform.position, Quaternion.identity);
         Engine.Run(170);
         Assert.True(enemy.CURshield < enemy.MAXshield);
-        Assert.Equal(0, Count("HomingMissile"));
+        Assert.Equal(0, Count("HomingMissile") + Count("NormalExplosion"));
+        Assert.True(SW._COOLdownRDYrockets);
     }
 
     [Fact]

@@ -12,6 +12,7 @@ namespace UnityEngine
     {
         public static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Object> pendingDestroy = new List<Object>();
+        internal static readonly List<(Object obj, float at)> timedDestroy = new List<(Object, float)>();
         internal static bool building;
         internal static string pendingLevel;
         static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
@@ -35,7 +36,7 @@ namespace UnityEngine
         public static void Reset(string prefsFile = null)
         {
             foreach (var go in objects.ToList()) DestroyNow(go);
-            objects.Clear(); pendingDestroy.Clear(); routines.Clear(); touching.Clear(); scenes.Clear();
+            objects.Clear(); pendingDestroy.Clear(); timedDestroy.Clear(); routines.Clear(); touching.Clear(); scenes.Clear();
             Resources.assets.Clear(); Lines.Clear(); Errors.Clear(); GUI.drawn.Clear();
             Input.held.Clear(); Input.down.Clear(); Input.up.Clear();
             Array.Clear(Input.mouse); Array.Clear(Input.mouseDown); Array.Clear(Input.mouseUp);
@@ -119,6 +120,8 @@ namespace UnityEngine
             foreach (var mb in Live()) if (mb.started && Active(mb)) Call(mb, "OnGUI");
             GUI.click = null;
 
+            pendingDestroy.AddRange(timedDestroy.Where(d => Time.time >= d.at).Select(d => d.obj));
+            timedDestroy.RemoveAll(d => Time.time >= d.at);
             while (pendingDestroy.Count > 0)
             {
                 var list = pendingDestroy.ToList();

@@ -22,6 +22,8 @@ namespace UnityEngine
 
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Engine.Instantiate(original, position, rotation);
         public static void Destroy(Object obj) { if (!IsNull(obj)) Engine.pendingDestroy.Add(obj); }
+        /// <summary>Destroys the object once t seconds of game time have passed, whatever becomes of the caller.</summary>
+        public static void Destroy(Object obj, float t) { if (!IsNull(obj)) Engine.timedDestroy.Add((obj, Time.time + t)); }
         public static void DestroyImmediate(Object obj) { if (!IsNull(obj)) Engine.DestroyNow(obj); }
         public static void DontDestroyOnLoad(Object obj)
         {
