@@ -39,10 +39,7 @@ public class SpawnShips : MonoBehaviour
                 // One spawn point is drawn for the position and rotation. The int Random.Range
                 // excludes its upper bound.
                 Transform point = SpawnPoints[Random.Range(0, SpawnPoints.Length)];
-                ship = Instantiate(Ships[Random.Range(0, Ships.Length)], new Vector3(point.transform.position.x,
-                point.transform.position.y,
-                point.transform.position.z),
-                point.transform.rotation) as Transform;
+                ship = Instantiate(Ships[Random.Range(0, Ships.Length)], point.position, point.rotation) as Transform;
 
                 // CURSpawns is reset only in OnEnable when there is no boss, so re-enabling the
                 // object starts a new count.
