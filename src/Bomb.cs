@@ -76,14 +76,14 @@ public class Bomb : MonoBehaviour
     }
     IEnumerator SpawnAndDestroyExplosion()
     {
-        Transform nukeExplosionExplosion = Instantiate(_SwS.Explosion, new Vector3(transform.transform.position.x, transform.transform.position.y - .5f, transform.transform.position.z), transform.rotation) as Transform;
-        nukeExplosionExplosion.LookAt(Camera.main.GetComponent<Camera>().transform);
-        nukeExplosionExplosion.localScale = new Vector3(0.13f, 0.13f, 0.13f);
+        Transform nukeExplosion = Instantiate(_SwS.Explosion, new Vector3(transform.transform.position.x, transform.transform.position.y - .5f, transform.transform.position.z), transform.rotation) as Transform;
+        nukeExplosion.LookAt(Camera.main.GetComponent<Camera>().transform);
+        nukeExplosion.localScale = new Vector3(0.13f, 0.13f, 0.13f);
         // Timed destroys, since the bomb may be destroyed in this frame, which ends this coroutine.
-        Destroy(nukeExplosionExplosion.transform.gameObject, 0.2f);
+        Destroy(nukeExplosion.transform.gameObject, 0.2f);
         // The material copy made by reading renderer.material is freed explicitly to avoid leaking
         // it.
-        Destroy(nukeExplosionExplosion.GetComponent<Renderer>().material, 0.2f);
+        Destroy(nukeExplosion.GetComponent<Renderer>().material, 0.2f);
         yield return new WaitForSeconds(0.2f);
     }
     IEnumerator SpawnAndDestroyExplosionBomb()

@@ -229,16 +229,16 @@ public class BulletEnemy : MonoBehaviour {
 		
 			// Runs synchronously up to the yield, so both effects spawn and get their timed destroys
 			// even though the caller destroys this object, and so this coroutine, right after sending.
-			Transform NuclearExplosionExplosion = Instantiate(_SwS.Explosion, new Vector3(transform.transform.position.x, transform.transform.position.y, transform.transform.position.z), transform.rotation) as Transform;
-			NuclearExplosionExplosion.LookAt(Camera.main.GetComponent<Camera>().transform);
-			NuclearExplosionExplosion.localScale = new Vector3(0.05f,0.05f,0.05f);
+			Transform NuclearExplosion = Instantiate(_SwS.Explosion, new Vector3(transform.transform.position.x, transform.transform.position.y, transform.transform.position.z), transform.rotation) as Transform;
+			NuclearExplosion.LookAt(Camera.main.GetComponent<Camera>().transform);
+			NuclearExplosion.localScale = new Vector3(0.05f,0.05f,0.05f);
 			
 			
 			Transform dust = Instantiate(_SwS.airExplosion, new Vector3(transform.transform.position.x, transform.transform.position.y-1, transform.transform.position.z), transform.rotation) as Transform;
 			dust.LookAt(Camera.main.GetComponent<Camera>().transform);
 			dust.localScale = new Vector3(0.05f,0.05f,0.05f);
 		
-			Destroy(NuclearExplosionExplosion.transform.transform.gameObject, 0.2f);
+			Destroy(NuclearExplosion.transform.transform.gameObject, 0.2f);
 			Destroy(dust.transform.transform.gameObject, 0.2f);
 			yield return new WaitForSeconds (0.2f);
 	}

@@ -72,9 +72,9 @@ public class EndingBlackHole : MonoBehaviour
         for (var i = 0; i < _fx.Length; i++)
             Destroy(_fx[i]);
 
-        GameObject[] _enemys = GameObject.FindGameObjectsWithTag("Enemy");
-        for (var i = 0; i < _enemys.Length; i++)
-            Destroy(_enemys[i]);
+        GameObject[] _enemies = GameObject.FindGameObjectsWithTag("Enemy");
+        for (var i = 0; i < _enemies.Length; i++)
+            Destroy(_enemies[i]);
 
         // Visibility of upgrade parts follows the current ship levels every frame; a level outside
         // 1 to 5 leaves the parts as they were.

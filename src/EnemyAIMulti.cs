@@ -196,32 +196,32 @@ public class EnemyAIMulti : MonoBehaviour
 	{
 		if (other.CompareTag("Player"))
 		{
-			PlayerHealth component = PC.Instance.GetComponent<PlayerHealth>();
+			PlayerHealth playerHealth = PC.Instance.GetComponent<PlayerHealth>();
 			// Setting the flag right before testing it means every player contact deals damage.
 			this._damageOnce = true;
 			if (this._damageOnce)
 			{
 				Camera.main.orthographicSize = 8f;
-				if (!component._immuneToDmg)
+				if (!playerHealth._immuneToDmg)
 				{
 					// Impact damage hits the shield first. Health takes the same amount only when
 					// the shield is at or below zero after the hit, so the overflow past the
 					// shield is not carried over.
-					component.AddjustCurrentShield(-this.objectImpactDMG);
-					if (component.CURShield <= 0f)
+					playerHealth.AddjustCurrentShield(-this.objectImpactDMG);
+					if (playerHealth.CURShield <= 0f)
 					{
-						component.AddjustCurrentHealth(-this.objectImpactDMG);
+						playerHealth.AddjustCurrentHealth(-this.objectImpactDMG);
 					}
 				}
 				if (this._destroyEnemyOnImpact)
 				{
-					EnemyHealth component2 = base.transform.GetComponent<EnemyHealth>();
-					if (!component2._boss)
+					EnemyHealth enemyHealth = base.transform.GetComponent<EnemyHealth>();
+					if (!enemyHealth._boss)
 					{
-						component2.AddjustCurrentHealth(-5000f);
-						if (component2.CURshield <= 0f)
+						enemyHealth.AddjustCurrentHealth(-5000f);
+						if (enemyHealth.CURshield <= 0f)
 						{
-							component2.AddjustCurrentShield(-5000f);
+							enemyHealth.AddjustCurrentShield(-5000f);
 						}
 					}
 				}

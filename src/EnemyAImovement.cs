@@ -50,22 +50,22 @@ public class EnemyAImovement : MonoBehaviour {
 	public float ShipStall;
 
 	
-	private float RandomI;
+	private float randomTurnSeconds;
 	
 	
 	
 	void Start () {
 		
-		birdOfPrayDropfloat = Random.Range (3f, 5f);
+		birdOfPreyDropSeconds = Random.Range (3f, 5f);
 		
 		randomSpinner = Random.Range (0f, 2f);
 		
 		// The int overload excludes the upper bound, so this is a whole number from 0 to 4. At 0
 		// the opening leftward run of _random is skipped.
-		RandomI = Random.Range (0, 5);
+		randomTurnSeconds = Random.Range (0, 5);
 		
 		// Gives 1 to 4, matching the four cases of the switch in _random.
-		_i = Random.Range(1, 5);
+		randomDirection = Random.Range(1, 5);
 		
 				_eh = transform.GetComponent<EnemyHealth> ();
 				
@@ -118,11 +118,11 @@ public class EnemyAImovement : MonoBehaviour {
 	private SpecialWeaponScript _SwS;
 	 private EnemyHealth _eh;
 	
-	private int _i;
+	private int randomDirection;
 	
 	public float randomSpinner;
 	
-	private float birdOfPrayDropfloat;
+	private float birdOfPreyDropSeconds;
 	
 	private float spinningSpeed;
 	
@@ -241,9 +241,9 @@ public class EnemyAImovement : MonoBehaviour {
 			
 			if (!_instantiate1smoke){
 			
-			Transform smoke4 = Instantiate(_SwS.SmokeTrail, new Vector3(transform.position.x,transform.position.y,transform.position.z),transform.rotation) as Transform;
+			Transform smoke = Instantiate(_SwS.SmokeTrail, new Vector3(transform.position.x,transform.position.y,transform.position.z),transform.rotation) as Transform;
 			
-			smoke4.transform.parent = transform;
+			smoke.transform.parent = transform;
 				
 				_instantiate1smoke = true;
 				
@@ -495,16 +495,16 @@ public class EnemyAImovement : MonoBehaviour {
 				
 				if (_random){
 					
-					if (moveSeconds < RandomI) {				
+					if (moveSeconds < randomTurnSeconds) {				
 			
 						MoveLeft();
 				
 					}
 					
-					if (moveSeconds > RandomI)
+					if (moveSeconds > randomTurnSeconds)
 					{
 						
-						switch (_i){
+						switch (randomDirection){
 							
 						case 1:
 							MoveSW();
@@ -524,7 +524,7 @@ public class EnemyAImovement : MonoBehaviour {
 						
 					}
 					
-					if (moveSeconds > RandomI + 1){
+					if (moveSeconds > randomTurnSeconds + 1){
 				
 					MoveLeft();
 			
@@ -571,7 +571,7 @@ public class EnemyAImovement : MonoBehaviour {
 					}
 					// The drop time is random, from 3 to 5 s. MoveNone is immediately overridden
 					// by MoveLeft.
-					if (moveSeconds > birdOfPrayDropfloat)
+					if (moveSeconds > birdOfPreyDropSeconds)
 					{
 					
 						MoveNone();

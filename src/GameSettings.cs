@@ -274,9 +274,9 @@ public class GameSettings : MonoBehaviour {
 		// stage is picked.
 		if(_Stage == -1)
 		{
-			GameObject [] turret = GameObject.FindGameObjectsWithTag("TitleAsteroid");					
-			foreach(GameObject temp in turret){
-			Destroy(temp);}
+			GameObject [] asteroids = GameObject.FindGameObjectsWithTag("TitleAsteroid");					
+			foreach(GameObject asteroid in asteroids){
+			Destroy(asteroid);}
 		}
 		
 		// Stage 6 is the ending. Setting _freezeForCutscene stops the level-switching block above
@@ -1167,25 +1167,25 @@ public class GameSettings : MonoBehaviour {
 	/// </summary>
 	void DestroyAllEffects() 
 	{
-		GameObject [] turret = GameObject.FindGameObjectsWithTag("Effects");
-		foreach(GameObject temp in turret){
-			Destroy(temp);
+		GameObject [] effects = GameObject.FindGameObjectsWithTag("Effects");
+		foreach(GameObject effect in effects){
+			Destroy(effect);
 		}
 	}
 	
 	void DestroyAllEnemies() 
 	{
-		GameObject [] turret = GameObject.FindGameObjectsWithTag("Enemy");
-		foreach(GameObject temp in turret){
-			Destroy(temp);
+		GameObject [] enemies = GameObject.FindGameObjectsWithTag("Enemy");
+		foreach(GameObject enemy in enemies){
+			Destroy(enemy);
 		}
 	}
 	
 	void DestroyAllEndings() 
 	{
-		GameObject [] turret = GameObject.FindGameObjectsWithTag("EndingObject");
-		foreach(GameObject temp in turret){
-			Destroy(temp);
+		GameObject [] endings = GameObject.FindGameObjectsWithTag("EndingObject");
+		foreach(GameObject ending in endings){
+			Destroy(ending);
 		}
 	}
 }

@@ -67,7 +67,7 @@ public class LVL3bossAI : MonoBehaviour
 				// Frenzy enables the burst timer in Update each frame; nothing sets the state back
 				// from Frenzy.
 				_burst = true;
-				FrenzyUNCTION();
+				FrenzyFUNCTION();
 			break;
 			}
 			yield return null;
@@ -191,7 +191,7 @@ public class LVL3bossAI : MonoBehaviour
 			Torso.transform.GetComponent<Animation>().CrossFade("attack");
 		}
 	}
-	void FrenzyUNCTION ()
+	void FrenzyFUNCTION ()
 	{
 		Torso.transform.GetComponent<Animation>().CrossFade("frenzy");
 	}

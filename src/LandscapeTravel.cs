@@ -26,7 +26,7 @@ public class LandscapeTravel : MonoBehaviour {
 	public bool _speed4;
 	public bool _speedBackGround;
 	private float time;
-	private int swhichLand;
+	private int switchLand;
 	private float timer;
 	private float timeseconds;
 	public float seconds;
@@ -331,7 +331,7 @@ public class LandscapeTravel : MonoBehaviour {
 		{
 			timer += Time.deltaTime;
 			if(timer >= switchPlane)
-			{swhichLand++;timer = 0;}
+			{switchLand++;timer = 0;}
 		}
 
 		//bool for Background element
@@ -353,20 +353,20 @@ public class LandscapeTravel : MonoBehaviour {
 			Land3.transform.position += Land3.transform.right * Time.deltaTime * moveSpeed;
 		}
 		//Swtiching mechanic
-		if (swhichLand == 1)
+		if (switchLand == 1)
 		{
 			Land1.position = LandSpawnPoint.position;
-			swhichLand = 2;
+			switchLand = 2;
 		}
-		if (swhichLand == 3)
+		if (switchLand == 3)
 		{
 			Land2.position = LandSpawnPoint.position;
-			swhichLand = 4;
+			switchLand = 4;
 		}
-		if (swhichLand == 5)
+		if (switchLand == 5)
 		{
 			Land3.position = LandSpawnPoint.position;
-			swhichLand = 0;
+			switchLand = 0;
 		}
 	} // end update
 	void OnGUI () {

@@ -76,7 +76,7 @@ public class PlayerHealth : MonoBehaviour
 	private ShipSettings _sS;
 	private SpecialWeaponScript _SwS;
 	private GameSettings _GS;
-    private ParticleEmitter emmiter;
+    private ParticleEmitter emitter;
     public Transform Ship;
 	
 	private bool _show1add;
@@ -108,7 +108,7 @@ public class PlayerHealth : MonoBehaviour
         killCounter = PlayerPrefs.GetInt("killCounter");
         shipsDestroyed = PlayerPrefs.GetInt("shipsDestroyed");
 		
-        emmiter = (ParticleEmitter)Smoke.GetComponent("ParticleEmitter");
+        emitter = (ParticleEmitter)Smoke.GetComponent("ParticleEmitter");
 		
 		_GS=GameObject.FindGameObjectWithTag("GM").GetComponent<GameSettings>();
 		
@@ -160,11 +160,11 @@ public class PlayerHealth : MonoBehaviour
 			_PLAYONESHOT=true;
 			}
 			
-            emmiter.emit = true;
+            emitter.emit = true;
         }
 		else{
 			_PLAYONESHOT=false;
-			emmiter.emit = false;
+			emitter.emit = false;
 		}
 		
 		
@@ -438,10 +438,10 @@ public class PlayerHealth : MonoBehaviour
 					CURShield=MAXShield;
 					Ship.gameObject.SetActive(true);
 					_respawn=false;
-					GameObject[] obj;
-					obj=GameObject.FindGameObjectsWithTag("Enemy");
-					for(int i=0;i<obj.Length;i++){
-						Destroy(obj[i]);
+					GameObject[] enemies;
+					enemies=GameObject.FindGameObjectsWithTag("Enemy");
+					for(int i=0;i<enemies.Length;i++){
+						Destroy(enemies[i]);
 					}
 					 _GS._missionInProgress=false;
 				    _GS._pauseGame=true;

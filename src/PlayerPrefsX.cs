@@ -60,13 +60,13 @@ public static class PlayerPrefsX
         {
             // Each part must parse as True or False. Any other text under this key makes
             // Convert.ToBoolean throw a FormatException.
-            string[] array = PlayerPrefs.GetString(key).Split("|"[0]);
-            bool[] array2 = new bool[array.Length];
-            for (int i = 0; i < array.Length; i++)
+            string[] parts = PlayerPrefs.GetString(key).Split("|"[0]);
+            bool[] values = new bool[parts.Length];
+            for (int i = 0; i < parts.Length; i++)
             {
-                array2[i] = Convert.ToBoolean(array[i]);
+                values[i] = Convert.ToBoolean(parts[i]);
             }
-            return array2;
+            return values;
         }
         return new bool[0];
     }
@@ -79,12 +79,12 @@ public static class PlayerPrefsX
         }
         // The default array is built only when the key is absent. A stored key returns its saved
         // length, not defaultSize.
-        bool[] array = new bool[defaultSize];
+        bool[] values = new bool[defaultSize];
         for (int i = 0; i < defaultSize; i++)
         {
-            array[i] = defaultValue;
+            values[i] = defaultValue;
         }
-        return array;
+        return values;
     }
 
     public static bool SetIntArray(string key, params int[] intArray)
@@ -114,14 +114,14 @@ public static class PlayerPrefsX
     {
         if (PlayerPrefs.HasKey(key))
         {
-            string[] array = PlayerPrefs.GetString(key).Split("|"[0]);
-            int[] array2 = new int[array.Length];
-            for (int i = 0; i < array.Length; i++)
+            string[] parts = PlayerPrefs.GetString(key).Split("|"[0]);
+            int[] values = new int[parts.Length];
+            for (int i = 0; i < parts.Length; i++)
             {
                 // An empty or non-numeric part throws, and so does a value outside the int range.
-                array2[i] = Convert.ToInt32(array[i]);
+                values[i] = Convert.ToInt32(parts[i]);
             }
-            return array2;
+            return values;
         }
         return new int[0];
     }
@@ -132,12 +132,12 @@ public static class PlayerPrefsX
         {
             return GetIntArray(key);
         }
-        int[] array = new int[defaultSize];
+        int[] values = new int[defaultSize];
         for (int i = 0; i < defaultSize; i++)
         {
-            array[i] = defaultValue;
+            values[i] = defaultValue;
         }
-        return array;
+        return values;
     }
 
     public static bool SetFloatArray(string key, params float[] floatArray)
@@ -169,13 +169,13 @@ public static class PlayerPrefsX
     {
         if (PlayerPrefs.HasKey(key))
         {
-            string[] array = PlayerPrefs.GetString(key).Split("|"[0]);
-            float[] array2 = new float[array.Length];
-            for (int i = 0; i < array.Length; i++)
+            string[] parts = PlayerPrefs.GetString(key).Split("|"[0]);
+            float[] values = new float[parts.Length];
+            for (int i = 0; i < parts.Length; i++)
             {
-                array2[i] = Convert.ToSingle(array[i]);
+                values[i] = Convert.ToSingle(parts[i]);
             }
-            return array2;
+            return values;
         }
         return new float[0];
     }
@@ -186,12 +186,12 @@ public static class PlayerPrefsX
         {
             return GetFloatArray(key);
         }
-        float[] array = new float[defaultSize];
+        float[] values = new float[defaultSize];
         for (int i = 0; i < defaultSize; i++)
         {
-            array[i] = defaultValue;
+            values[i] = defaultValue;
         }
-        return array;
+        return values;
     }
 
     public static bool SetStringArray(string key, char separator, params string[] stringArray)
@@ -260,12 +260,12 @@ public static class PlayerPrefsX
         {
             return PlayerPrefs.GetString(key).Split(separator);
         }
-        string[] array = new string[defaultSize];
+        string[] values = new string[defaultSize];
         for (int i = 0; i < defaultSize; i++)
         {
-            array[i] = defaultValue;
+            values[i] = defaultValue;
         }
-        return array;
+        return values;
     }
 
     public static string[] GetStringArray(string key, string defaultValue, int defaultSize)

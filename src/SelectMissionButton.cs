@@ -105,9 +105,9 @@ public class SelectMissionButton : MonoBehaviour {
 	/// immediately.
 	/// </summary>
 	void DestroyAllEnemies(){
-		GameObject[] SystemVodoo = GameObject.FindGameObjectsWithTag("Enemy");		
-			for (int i = 0; i < SystemVodoo.Length; i++){
-				Destroy(SystemVodoo[i]);
+		GameObject[] enemies = GameObject.FindGameObjectsWithTag("Enemy");		
+			for (int i = 0; i < enemies.Length; i++){
+				Destroy(enemies[i]);
 			}
 		}
 		

@@ -137,8 +137,8 @@ public class SpecialWeaponScript : MonoBehaviour {
 		
 		// These run every frame, so level-based values overwrite any other writes to the same
 		// fields.
-		ShieldSpeccs();
-		GunSpeccs();
+		ShieldSpecs();
+		GunSpecs();
 
 		if (timerUltimate < GlobalUltimateCD){
 			timerUltimate +=  Time.deltaTime;
@@ -189,7 +189,7 @@ public class SpecialWeaponScript : MonoBehaviour {
 	/// Shield levels 1 to 5 map to regeneration and max shield, for example level 3 gives 0.07 and
 	/// 150. Any other level leaves both values untouched.
 	/// </summary>
-	private void ShieldSpeccs (){
+	private void ShieldSpecs (){
 		if (_Ss.shieldLevel == 1){
 			_Ss.shieldRegeneration = 0.03f;
 			_ph.MAXShield = 100f;
@@ -220,7 +220,7 @@ public class SpecialWeaponScript : MonoBehaviour {
 	/// A higher gun level shortens the side gun interval from 0.1 to 0.05 and lengthens the
 	/// power-up from 1 to 3.
 	/// </summary>
-	private void GunSpeccs (){
+	private void GunSpecs (){
 		if (_Ss.GunLevel == 1){
 			_Ss.MAXfireSpeedSideGun = 0.1f;
 			_Ss.MAXPowerUpDuration = 1f;
@@ -372,9 +372,9 @@ public class SpecialWeaponScript : MonoBehaviour {
 	private IEnumerator AirSupport () {
 		// With the int overload the upper bound is exclusive, so the launch x offset is a whole
 		// number from -20 to 4.
-		float rotation = Random.Range (-20, 5);
+		float offsetX = Random.Range (-20, 5);
 		var airSupport = (Transform)
-			Instantiate(AirSupportRocket, new Vector3 ((AirSupportLaucher.transform.position.x) + rotation, 
+			Instantiate(AirSupportRocket, new Vector3 ((AirSupportLaucher.transform.position.x) + offsetX, 
 			                                           AirSupportLaucher.transform.position.y, 
 			                                           AirSupportLaucher.transform.position.z), AirSupportLaucher.transform.rotation);
 		yield return new WaitForSeconds(3f);

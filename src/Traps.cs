@@ -8,7 +8,7 @@ using System.Collections;
 public class Traps : MonoBehaviour {
 	public bool _vent;
 	public string nameOfLevel;
-	private float rotateSpeed;
+	private float rotateAngle;
 	
 	
 	public bool _fallingTrap;
@@ -118,22 +118,21 @@ public class Traps : MonoBehaviour {
 			}
 		}
 		
-		// rotateSpeed is an accumulated angle, 100 degrees per second, wrapping to 0 at plus or
-		// minus 360.
+		// The angle grows 100 degrees per second, wrapping to 0 at plus or minus 360.
 		if (_rotateR) {
-			if (rotateSpeed < 360f) {
-				rotateSpeed += Time.deltaTime * 100f;
+			if (rotateAngle < 360f) {
+				rotateAngle += Time.deltaTime * 100f;
 			}
 			else{
-				rotateSpeed = 0f;
+				rotateAngle = 0f;
 			}
 		}
 		if (_rotateL) {
-			if (rotateSpeed > -360f) {
-				rotateSpeed -= Time.deltaTime * 100f;
+			if (rotateAngle > -360f) {
+				rotateAngle -= Time.deltaTime * 100f;
 			}
 			else{
-				rotateSpeed = 0f;
+				rotateAngle = 0f;
 			}
 		}
 		
@@ -141,7 +140,7 @@ public class Traps : MonoBehaviour {
 		
 		// Vents only apply their spin and scroll when _ObstacleIncreaseSpeed is also set.
 		if (_vent && _ObstacleIncreaseSpeed) {
-			transform.rotation = Quaternion.Euler (0f,-180f,rotateSpeed);
+			transform.rotation = Quaternion.Euler (0f,-180f,rotateAngle);
 			transform.parent.position -= transform.parent.right * _LST.moveSpeed * Time.deltaTime;
 		}
 	}

@@ -38,10 +38,10 @@ public class eXadvancedMovementShip : MonoBehaviour {
 
 	private void Update () {
 
-		PsyhicRules();
+		PhysicsRules();
 	}
 
-	private void PsyhicRules(){
+	private void PhysicsRules(){
 		// Pins the ship to the z = 0 plane.
 		transform.parent.position = new Vector3(transform.parent.position.x, transform.parent.position.y, 0);
 		if (_horizontal == Horizontal.none && _vertical == Vertical.none){

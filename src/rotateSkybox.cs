@@ -3,12 +3,11 @@ using UnityEngine;
 public class rotateSkybox : MonoBehaviour 
 {
     /// <summary>
-    /// These hold accumulated angles in degrees, not speeds; the public fields are the degrees per
-    /// second.
+    /// Accumulated angles in degrees; the public fields are the degrees per second.
     /// </summary>
-    private float rotationSpeedX = 0.0f;
-	private float rotationSpeedY = 0.0f;
-	private float rotationSpeedZ = 0.0f;
+    private float rotationX = 0.0f;
+	private float rotationY = 0.0f;
+	private float rotationZ = 0.0f;
 	public float rotationspeed_x;
 	public float rotationspeed_y;
 	public float rotationspeed_z;
@@ -20,10 +19,10 @@ public class rotateSkybox : MonoBehaviour
 	
 	void Update () 
     {
-    rotationSpeedX += Time.deltaTime * rotationspeed_x;
-    rotationSpeedZ += Time.deltaTime * rotationspeed_z;
-    rotationSpeedY += Time.deltaTime * rotationspeed_y;
+    rotationX += Time.deltaTime * rotationspeed_x;
+    rotationZ += Time.deltaTime * rotationspeed_z;
+    rotationY += Time.deltaTime * rotationspeed_y;
     // Setting absolute Euler angles each frame replaces any rotation applied elsewhere.
-    transform.rotation = Quaternion.Euler(rotationSpeedX, rotationSpeedY, rotationSpeedZ);
+    transform.rotation = Quaternion.Euler(rotationX, rotationY, rotationZ);
 	}
 }
