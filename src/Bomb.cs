@@ -76,11 +76,11 @@ public class Bomb : MonoBehaviour
     }
     IEnumerator SpawnAndDestroyExplosion()
     {
-        Transform nukeExplosion = Instantiate(_SwS.Explosion, new Vector3(transform.transform.position.x, transform.transform.position.y - .5f, transform.transform.position.z), transform.rotation) as Transform;
-        nukeExplosion.LookAt(Camera.main.GetComponent<Camera>().transform);
+        Transform nukeExplosion = Instantiate(_SwS.Explosion, new Vector3(transform.position.x, transform.position.y - .5f, transform.position.z), transform.rotation) as Transform;
+        nukeExplosion.LookAt(Camera.main.transform);
         nukeExplosion.localScale = new Vector3(0.13f, 0.13f, 0.13f);
         // Timed destroys, since the bomb may be destroyed in this frame, which ends this coroutine.
-        Destroy(nukeExplosion.transform.gameObject, 0.2f);
+        Destroy(nukeExplosion.gameObject, 0.2f);
         // The material copy made by reading renderer.material is freed explicitly to avoid leaking
         // it.
         Destroy(nukeExplosion.GetComponent<Renderer>().material, 0.2f);
@@ -88,10 +88,10 @@ public class Bomb : MonoBehaviour
     }
     IEnumerator SpawnAndDestroyExplosionBomb()
     {
-        Transform Explosion = Instantiate(_SwS.hitGroundExplosion, new Vector3(transform.transform.position.x, transform.transform.position.y - .5f, transform.transform.position.z), transform.rotation) as Transform;
-        Explosion.LookAt(Camera.main.GetComponent<Camera>().transform);
+        Transform Explosion = Instantiate(_SwS.hitGroundExplosion, new Vector3(transform.position.x, transform.position.y - .5f, transform.position.z), transform.rotation) as Transform;
+        Explosion.LookAt(Camera.main.transform);
         Explosion.localScale = new Vector3(0.2f, 0.2f, 0.2f);
-        Destroy(Explosion.transform.gameObject, 0.5f);
+        Destroy(Explosion.gameObject, 0.5f);
         Destroy(Explosion.GetComponent<Renderer>().material, 0.5f);
         yield return new WaitForSeconds(0.5f);
     }

@@ -90,7 +90,7 @@ public class BulletEnemy : MonoBehaviour {
 		// True in the frame the fuse runs out, just before the else branch detonates, so the flash
 		// and distant sound accompany the blast.
 		if (timer > destroyObjectTimer-0.001f && _flashScreen) {
-			Transform blitz = Instantiate(_SwS.Blitz, new Vector3(Camera.main.transform.position.x, Camera.main.transform.transform.position.y, Camera.main.transform.transform.position.z+1), Camera.main.transform.rotation) as Transform;
+			Transform blitz = Instantiate(_SwS.Blitz, new Vector3(Camera.main.transform.position.x, Camera.main.transform.position.y, Camera.main.transform.position.z+1), Camera.main.transform.rotation) as Transform;
 			Camera.main.orthographicSize = 7.5f;
 			PC.Instance.transform.GetComponent<AudioSource>().PlayOneShot(_SwS.DistantExplosions[Random.Range(0,_SwS.DistantExplosions.Length)]);
 		}
@@ -101,8 +101,8 @@ public class BulletEnemy : MonoBehaviour {
 		else{
 			timer = 0f;
 		
-			Transform NuclearExplosion = Instantiate(_SwS.Explosion, new Vector3(transform.transform.position.x, transform.transform.position.y, transform.transform.position.z), transform.rotation) as Transform;
-			NuclearExplosion.LookAt(Camera.main.GetComponent<Camera>().transform);
+			Transform NuclearExplosion = Instantiate(_SwS.Explosion, new Vector3(transform.position.x, transform.position.y, transform.position.z), transform.rotation) as Transform;
+			NuclearExplosion.LookAt(Camera.main.transform);
 			// Effects spawn at 0.05 scale and face the camera.
 			NuclearExplosion.localScale = new Vector3(0.05f,0.05f,0.05f);
 			
@@ -112,18 +112,18 @@ public class BulletEnemy : MonoBehaviour {
 				// One random offset is shared by all four shards, so the pattern turns as a whole.
 				if (_ShardsRandomDirection) { RndS = Random.Range(-90f,90f); }
 				
-				Transform BulletShard = Instantiate(BulletShardLR, new Vector3(transform.transform.position.x, transform.transform.position.y, transform.transform.position.z), transform.rotation) as Transform;
+				Transform BulletShard = Instantiate(BulletShardLR, new Vector3(transform.position.x, transform.position.y, transform.position.z), transform.rotation) as Transform;
 				// Three shards at 90, 0 and 270 degrees about x with y at 90, and one at 0 with y
 				// at 270.
 				BulletShard.rotation = Quaternion.Euler (90+RndS,90,0f);
 				
-				BulletShard = Instantiate(BulletShardLR, new Vector3(transform.transform.position.x, transform.transform.position.y, transform.transform.position.z), transform.rotation) as Transform; 
+				BulletShard = Instantiate(BulletShardLR, new Vector3(transform.position.x, transform.position.y, transform.position.z), transform.rotation) as Transform; 
 				BulletShard.rotation = Quaternion.Euler (0+RndS,90,0f);
 				
-				BulletShard = Instantiate(BulletShardLR, new Vector3(transform.transform.position.x, transform.transform.position.y, transform.transform.position.z), transform.rotation) as Transform;
+				BulletShard = Instantiate(BulletShardLR, new Vector3(transform.position.x, transform.position.y, transform.position.z), transform.rotation) as Transform;
 				BulletShard.rotation = Quaternion.Euler (270+RndS,90,0f);
 				
-				BulletShard = Instantiate(BulletShardLR, new Vector3(transform.transform.position.x, transform.transform.position.y, transform.transform.position.z), transform.rotation) as Transform; 
+				BulletShard = Instantiate(BulletShardLR, new Vector3(transform.position.x, transform.position.y, transform.position.z), transform.rotation) as Transform; 
 				BulletShard.rotation = Quaternion.Euler (0+RndS,270,0f);
 			}
 			
@@ -203,8 +203,8 @@ public class BulletEnemy : MonoBehaviour {
 			transform.parent = other.transform;
 			
 			if (Blood != null) {
-				Transform blood = Instantiate(Blood, new Vector3(transform.transform.position.x, transform.transform.position.y+1, transform.transform.position.z), Quaternion.Euler (0f,0f,0f)) as Transform;
-				blood.LookAt(Camera.main.GetComponent<Camera>().transform);
+				Transform blood = Instantiate(Blood, new Vector3(transform.position.x, transform.position.y+1, transform.position.z), Quaternion.Euler (0f,0f,0f)) as Transform;
+				blood.LookAt(Camera.main.transform);
 			}
 			if (_goRight || _goUp || _goDown || _goForward) {
 				SendMessage("SpawnAndDestroyExplosion");
@@ -229,17 +229,17 @@ public class BulletEnemy : MonoBehaviour {
 		
 			// Runs synchronously up to the yield, so both effects spawn and get their timed destroys
 			// even though the caller destroys this object, and so this coroutine, right after sending.
-			Transform NuclearExplosion = Instantiate(_SwS.Explosion, new Vector3(transform.transform.position.x, transform.transform.position.y, transform.transform.position.z), transform.rotation) as Transform;
-			NuclearExplosion.LookAt(Camera.main.GetComponent<Camera>().transform);
+			Transform NuclearExplosion = Instantiate(_SwS.Explosion, new Vector3(transform.position.x, transform.position.y, transform.position.z), transform.rotation) as Transform;
+			NuclearExplosion.LookAt(Camera.main.transform);
 			NuclearExplosion.localScale = new Vector3(0.05f,0.05f,0.05f);
 			
 			
-			Transform dust = Instantiate(_SwS.airExplosion, new Vector3(transform.transform.position.x, transform.transform.position.y-1, transform.transform.position.z), transform.rotation) as Transform;
-			dust.LookAt(Camera.main.GetComponent<Camera>().transform);
+			Transform dust = Instantiate(_SwS.airExplosion, new Vector3(transform.position.x, transform.position.y-1, transform.position.z), transform.rotation) as Transform;
+			dust.LookAt(Camera.main.transform);
 			dust.localScale = new Vector3(0.05f,0.05f,0.05f);
 		
-			Destroy(NuclearExplosion.transform.transform.gameObject, 0.2f);
-			Destroy(dust.transform.transform.gameObject, 0.2f);
+			Destroy(NuclearExplosion.gameObject, 0.2f);
+			Destroy(dust.gameObject, 0.2f);
 			yield return new WaitForSeconds (0.2f);
 	}
 }

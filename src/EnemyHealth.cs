@@ -789,10 +789,10 @@ void OnTriggerEnter(Collider other)
     
     explosionAngle = Random.Range(0,360);
     Transform rocketExplosion = Instantiate(_SwS.Explosion,
-                new Vector3(transform.transform.position.x, transform.transform.position.y , transform.transform.position.z),
+                new Vector3(transform.position.x, transform.position.y , transform.position.z),
                 transform.rotation) as Transform;
 
-        rocketExplosion.LookAt(Camera.main.GetComponent<Camera>().transform);
+        rocketExplosion.LookAt(Camera.main.transform);
         rocketExplosion.localScale = new Vector3 (0.2f,0.2f,0.2f);
         // All boss explosions share one random roll angle, and each faces the camera before the
         // fixed rotation is applied.
@@ -802,36 +802,36 @@ void OnTriggerEnter(Collider other)
     {
     
 				Transform rocketExplosion2 = Instantiate(_SwS.Explosion,
-                new Vector3(transform.transform.position.x+1, transform.transform.position.y+1 , transform.transform.position.z),
+                new Vector3(transform.position.x+1, transform.position.y+1 , transform.position.z),
                 transform.rotation) as Transform;
 
-        rocketExplosion2.LookAt(Camera.main.GetComponent<Camera>().transform);
+        rocketExplosion2.LookAt(Camera.main.transform);
         rocketExplosion2.localScale = new Vector3 (0.5f,0.5f,0.2f);
         rocketExplosion2.localRotation = Quaternion.Euler(0, 180, explosionAngle);
         
         
         				Transform rocketExplosion3 = Instantiate(_SwS.Explosion,
-                new Vector3(transform.transform.position.x+1, transform.transform.position.y-1 , transform.transform.position.z),
+                new Vector3(transform.position.x+1, transform.position.y-1 , transform.position.z),
                 transform.rotation) as Transform;
 
-        rocketExplosion3.LookAt(Camera.main.GetComponent<Camera>().transform);
+        rocketExplosion3.LookAt(Camera.main.transform);
         rocketExplosion3.localScale = new Vector3 (0.3f,0.3f,0.2f);
         rocketExplosion3.localRotation = Quaternion.Euler(0, 180, explosionAngle);
         
                 				Transform rocketExplosion4 = Instantiate(_SwS.Explosion,
-                new Vector3(transform.transform.position.x-2, transform.transform.position.y+3 , transform.transform.position.z),
+                new Vector3(transform.position.x-2, transform.position.y+3 , transform.position.z),
                 transform.rotation) as Transform;
 
-        rocketExplosion4.LookAt(Camera.main.GetComponent<Camera>().transform);
+        rocketExplosion4.LookAt(Camera.main.transform);
         rocketExplosion4.localScale = new Vector3 (0.2f,0.2f,0.2f);
         rocketExplosion4.localRotation = Quaternion.Euler(0, 180, explosionAngle);
         
         
         				Transform rocketExplosion5 = Instantiate(_SwS.Explosion,
-                new Vector3(transform.transform.position.x-1, transform.transform.position.y-2 , transform.transform.position.z),
+                new Vector3(transform.position.x-1, transform.position.y-2 , transform.position.z),
                 transform.rotation) as Transform;
 
-        rocketExplosion5.LookAt(Camera.main.GetComponent<Camera>().transform);
+        rocketExplosion5.LookAt(Camera.main.transform);
         rocketExplosion5.localScale = new Vector3 (0.3f,0.3f,0.2f);
         rocketExplosion5.localRotation = Quaternion.Euler(0, 180, explosionAngle);
         
@@ -843,7 +843,7 @@ void OnTriggerEnter(Collider other)
         // left in the scene.
         yield return new WaitForSeconds(0.3f);
         //destroy explosion
-        Destroy(rocketExplosion.transform.gameObject);
+        Destroy(rocketExplosion.gameObject);
         DestroyImmediate (rocketExplosion.GetComponent<Renderer>().material);
         }
 }

@@ -145,10 +145,10 @@ public class HomingMissile : MonoBehaviour
 
     IEnumerator SpawnAndDestroyExplosion()
     {
-        Transform rocketExplosion = Instantiate(_SwS.NormalExplosion, new Vector3(transform.transform.position.x, transform.transform.position.y, transform.transform.position.z), transform.rotation) as Transform;
-        rocketExplosion.LookAt(Camera.main.GetComponent<Camera>().transform);
+        Transform rocketExplosion = Instantiate(_SwS.NormalExplosion, new Vector3(transform.position.x, transform.position.y, transform.position.z), transform.rotation) as Transform;
+        rocketExplosion.LookAt(Camera.main.transform);
         rocketExplosion.localScale = new Vector3(0.1f, 0.1f, 0.1f);
-        Destroy(rocketExplosion.transform.gameObject, 0.2f);
+        Destroy(rocketExplosion.gameObject, 0.2f);
         Destroy(rocketExplosion.GetComponent<Renderer>().material, 0.2f);
         yield return new WaitForSeconds(0.2f);
     }

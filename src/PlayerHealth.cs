@@ -560,17 +560,17 @@ public class PlayerHealth : MonoBehaviour
     /// </summary>
     IEnumerator SpawnAndDestroyExplosion()
     {
-        Transform rocketExplosion = Instantiate(_SwS.hitGroundDust, new Vector3(transform.transform.position.x,
-            transform.transform.position.y, transform.transform.position.z), transform.rotation) as Transform;
+        Transform rocketExplosion = Instantiate(_SwS.hitGroundDust, new Vector3(transform.position.x,
+            transform.position.y, transform.position.z), transform.rotation) as Transform;
 
-        rocketExplosion.LookAt(((Camera)Camera.main.GetComponent("Camera")).transform);
+        rocketExplosion.LookAt(Camera.main.transform);
 
         rocketExplosion.localScale = new Vector3(0.2f, 0.2f, 0.2f);
         yield return new WaitForSeconds(0.2f);
         // Destroy the explodeVFX gameobject
         if (rocketExplosion != null)
         {
-            Destroy(rocketExplosion.transform.gameObject);
+            Destroy(rocketExplosion.gameObject);
         }
     }
     /// <summary>
@@ -616,7 +616,7 @@ public class PlayerHealth : MonoBehaviour
             PC.Instance.transform.position.y + RandomAdd, PC.Instance.transform.position.z), PC.Instance.transform.rotation) as Transform;
         PCexplosion = Instantiate(_SwS.NormalExplosion, new Vector3(PC.Instance.transform.position.x + RandomAdd,
             PC.Instance.transform.position.y + RandomAdd, PC.Instance.transform.position.z), PC.Instance.transform.rotation) as Transform;
-        PCexplosion.LookAt(((Camera)Camera.main.GetComponent("Camera")).transform);
+        PCexplosion.LookAt(Camera.main.transform);
 
 
         Ship.gameObject.SetActive(false);
@@ -629,12 +629,12 @@ public class PlayerHealth : MonoBehaviour
         yield return new WaitForSeconds(0.2f);
         if (PCexplosion != null)
         {
-            Destroy(PCexplosion.transform.gameObject);
+            Destroy(PCexplosion.gameObject);
         }
 
         if (asteroidDebris != null)
         {
-            Destroy(asteroidDebris.transform.gameObject);
+            Destroy(asteroidDebris.gameObject);
         }
     }
 }

@@ -83,7 +83,7 @@ public class Rocket : MonoBehaviour{
 			// Zooms the camera out. SpecialWeaponScript.Update eases the size back toward 7.
 			Camera.main.orthographicSize = 8f;
 			var Enemy = other.transform;
-			var enemyhealth = (EnemyHealth)Enemy.transform.transform.GetComponent("EnemyHealth");	
+			var enemyhealth = (EnemyHealth)Enemy.transform.GetComponent("EnemyHealth");	
 			SendMessage("SpawnAndDestroyExplosion");
 			// Damage hits the shield first. Health is reduced only when the shield is at or below
 			// zero after this hit, so the hit that breaks the shield also lands its full damage on
@@ -128,27 +128,26 @@ public class Rocket : MonoBehaviour{
 
 		var rocketExplosion =(Transform)
 			Instantiate(_SwS.NormalExplosion, 
-						new Vector3 ((this.transform.transform.transform.position.x), 
-									 this.transform.transform.transform.position.y, 
-		                             this.transform.transform.transform.position.z), transform.rotation); 
+						new Vector3 ((this.transform.position.x), 
+									 this.transform.position.y, 
+		                             this.transform.position.z), transform.rotation); 
 		
 		// The dust spawns one unit below the impact point.
 		var dust =(Transform)
 			Instantiate(_SwS.airExplosion, 
-						new Vector3  (this.transform.transform.transform.position.x, 
-									  this.transform.transform.transform.position.y - 1f, 
-		                              this.transform.transform.transform.position.z), transform.rotation); 
+						new Vector3  (this.transform.position.x, 
+									  this.transform.position.y - 1f, 
+		                              this.transform.position.z), transform.rotation); 
 		
-		rocketExplosion.LookAt(Camera.main.GetComponent<Camera>().transform);
-		rocketExplosion.LookAt(Camera.main.GetComponent<Camera>().transform);
+		rocketExplosion.LookAt(Camera.main.transform);
 		rocketExplosion.localScale =  new Vector3 (0.05f, 0.05f, 0.05f);
 		// Overrides the LookAt above with a fixed facing plus the random spin.
 		rocketExplosion.localRotation = Quaternion.Euler(0 , 180, randomRotation);
-		dust.LookAt(Camera.main.GetComponent<Camera>().transform);
+		dust.LookAt(Camera.main.transform);
 		
 		// Timed destroys, since the rocket is destroyed on impact and this coroutine ends with it.
-		Destroy(rocketExplosion.transform.transform.gameObject, 0.2f);
-		Destroy (dust.transform.transform.gameObject, 0.2f);
+		Destroy(rocketExplosion.gameObject, 0.2f);
+		Destroy (dust.gameObject, 0.2f);
 		
 		Destroy(rocketExplosion.GetComponent<Renderer>().material, 0.2f);
 		Destroy(dust.GetComponent<Renderer>().material, 0.2f);

@@ -122,12 +122,12 @@ public class RoidFish : MonoBehaviour {
 		// Spawned at the body position, turned to face the camera and halved in size, then removed
 		// after half a second.
 		Transform Explosion = Instantiate(_SwS.WaterExplosion,new Vector3(Body.transform.position.x,Body.transform.position.y,Body.transform.position.z),Body.transform.rotation)as Transform;
-		Explosion.LookAt(Camera.main.GetComponent<Camera>().transform);
+		Explosion.LookAt(Camera.main.transform);
 		Explosion.localScale = new Vector3(.5f,.5f,.5f);
 		yield return new WaitForSeconds(.5f);
 		if(Explosion != null)
 		{
-			Destroy (Explosion.transform.gameObject);
+			Destroy (Explosion.gameObject);
 			// Destroying the instanced material frees the copy made when the renderer's material
 			// was accessed.
 			DestroyImmediate(Explosion.GetComponent<Renderer>().material);

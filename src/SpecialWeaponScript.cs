@@ -258,36 +258,36 @@ public class SpecialWeaponScript : MonoBehaviour {
 		GetComponent<AudioSource>().PlayOneShot(bombFall);
 		
 		var bomb =(Transform)
-			Instantiate(Bomb, new Vector3 ((transform.transform.position.x),
-		   			                       transform.transform.position.y - 0.1f, 
-			                                 transform.transform.position.z), transform.parent.rotation); 
+			Instantiate(Bomb, new Vector3 ((transform.position.x),
+		   			                       transform.position.y - 0.1f, 
+			                                 transform.position.z), transform.parent.rotation); 
 		yield return new WaitForSeconds(0.2f);
 		if (_Ss.MAXBombs>1){
 		var bomb2 =(Transform)
-				Instantiate(Bomb, new Vector3 ((transform.transform.position.x + 0.5f),
-			   			                       transform.transform.position.y - 0.1f, 
-				                                 transform.transform.position.z), transform.parent.rotation); 
+				Instantiate(Bomb, new Vector3 ((transform.position.x + 0.5f),
+			   			                       transform.position.y - 0.1f, 
+				                                 transform.position.z), transform.parent.rotation); 
 		}
 		yield return new WaitForSeconds(0.2f);
 		if (_Ss.MAXBombs>2){
 			var bomb3 =(Transform)
-				Instantiate(Bomb, new Vector3 ((transform.transform.position.x - 0.5f),
-			   			                       transform.transform.position.y - 0.1f, 
-			                                    transform.transform.position.z), transform.parent.rotation);
+				Instantiate(Bomb, new Vector3 ((transform.position.x - 0.5f),
+			   			                       transform.position.y - 0.1f, 
+			                                    transform.position.z), transform.parent.rotation);
 		}
 		yield return new WaitForSeconds(0.2f);
 		if (_Ss.MAXBombs>3){
 			var bomb4 =(Transform)
-				Instantiate(Bomb, new Vector3 ((transform.transform.position.x),  
-				                                transform.transform.position.y - 0.1f, 
-				                                 transform.transform.position.z), transform.parent.rotation); 
+				Instantiate(Bomb, new Vector3 ((transform.position.x),  
+				                                transform.position.y - 0.1f, 
+				                                 transform.position.z), transform.parent.rotation); 
 		}
 		yield return new WaitForSeconds(0.2f);
 		if (_Ss.MAXBombs>4){
 			var bomb5 =(Transform)
-				Instantiate(Bomb, new Vector3 ((transform.transform.position.x),  
-				                                transform.transform.position.y - 0.1f, 
-				                                 transform.transform.position.z), transform.parent.rotation); 
+				Instantiate(Bomb, new Vector3 ((transform.position.x),  
+				                                transform.position.y - 0.1f, 
+				                                 transform.position.z), transform.parent.rotation); 
 		}
 		#endregion
 	}
@@ -299,14 +299,14 @@ public class SpecialWeaponScript : MonoBehaviour {
 		#region
 		GetComponent<AudioSource>().PlayOneShot(LaunchHoming);
 		var missleHoming =(Transform)
-			Instantiate(HomingMissle, new Vector3 ((transform.transform.position.x), 
-			                                        transform.transform.position.y, 
-			                                        transform.transform.position.z), transform.parent.rotation); 
+			Instantiate(HomingMissle, new Vector3 ((transform.position.x), 
+			                                        transform.position.y, 
+			                                        transform.position.z), transform.parent.rotation); 
 		yield return new WaitForSeconds(0.2f);
 		var missleHoming2 =(Transform)
-			Instantiate(HomingMissle2, new Vector3 ((transform.transform.position.x), 
-			                                         transform.transform.position.y,  
-			                                         transform.transform.position.z), transform.parent.rotation); 
+			Instantiate(HomingMissle2, new Vector3 ((transform.position.x), 
+			                                         transform.position.y,  
+			                                         transform.position.z), transform.parent.rotation); 
 		yield return new WaitForSeconds(5f);
 		if (missleHoming != null){
 			Destroy (missleHoming.gameObject);
@@ -327,42 +327,42 @@ public class SpecialWeaponScript : MonoBehaviour {
 		_gs.transform.GetComponent<AudioSource>().PlayOneShot(_gs.ButtonClickAccepted);
 		GetComponent<AudioSource>().PlayOneShot(Launch);
 		var rocketExplosionLaunch =(Transform)
-			Instantiate(rocketLaunch, new Vector3 ((transform.transform.position.x), 
-				                                   transform.transform.position.y, 
-				                                   transform.transform.position.z), transform.rotation); 
-		rocketExplosionLaunch.LookAt(Camera.main.GetComponent<Camera>().transform);
+			Instantiate(rocketLaunch, new Vector3 ((transform.position.x), 
+				                                   transform.position.y, 
+				                                   transform.position.z), transform.rotation); 
+		rocketExplosionLaunch.LookAt(Camera.main.transform);
 		
 		rocket =(Transform)
-			Instantiate(Rocket, new Vector3 ((transform.transform.position.x), 
-			                                              transform.transform.position.y, 
-			                                              transform.transform.position.z), transform.parent.rotation); 
+			Instantiate(Rocket, new Vector3 ((transform.position.x), 
+			                                              transform.position.y, 
+			                                              transform.position.z), transform.parent.rotation); 
 		yield return new WaitForSeconds(0.1f);
 		if (_Ss.MAXRockets > 1){
 			rocket2 =(Transform)
-				Instantiate(Rocket2, new Vector3 ((transform.transform.position.x), 
-				                                               transform.transform.position.y, 
-				                                               transform.transform.position.z), transform.parent.rotation); 
+				Instantiate(Rocket2, new Vector3 ((transform.position.x), 
+				                                               transform.position.y, 
+				                                               transform.position.z), transform.parent.rotation); 
 		}
 		yield return new WaitForSeconds(0.1f);
 		if (_Ss.MAXRockets > 2){
 			rocket3 =(Transform)
-				Instantiate(Rocket3, new Vector3 ((transform.transform.position.x), 
-				                                               transform.transform.position.y, 
-				                                               transform.transform.position.z), transform.parent.rotation); 
+				Instantiate(Rocket3, new Vector3 ((transform.position.x), 
+				                                               transform.position.y, 
+				                                               transform.position.z), transform.parent.rotation); 
 		}
 		yield return new WaitForSeconds(0.1f);
 		if (_Ss.MAXRockets > 3){
 			rocket4 =(Transform)
-				Instantiate(Rocket4, new Vector3 ((transform.transform.position.x), 
-				                                               transform.transform.position.y, 
-				                                               transform.transform.position.z), transform.parent.rotation); 
+				Instantiate(Rocket4, new Vector3 ((transform.position.x), 
+				                                               transform.position.y, 
+				                                               transform.position.z), transform.parent.rotation); 
 		}
 		yield return new WaitForSeconds(0.1f);
 		if (_Ss.MAXRockets > 4){
 			rocket5 =(Transform)
-				Instantiate(Rocket2, new Vector3 ((transform.transform.position.x), 
-				                                               transform.transform.position.y, 
-				                                               transform.transform.position.z), transform.parent.rotation); 
+				Instantiate(Rocket2, new Vector3 ((transform.position.x), 
+				                                               transform.position.y, 
+				                                               transform.position.z), transform.parent.rotation); 
 		}
 		
 		
