@@ -101,7 +101,7 @@ public class BulletEnemy : MonoBehaviour {
 		else{
 			timer = 0f;
 		
-			Transform NuclearExplosion = Instantiate(_SwS.Explosion, new Vector3(transform.position.x, transform.position.y, transform.position.z), transform.rotation) as Transform;
+			Transform NuclearExplosion = Instantiate(_SwS.Explosion, transform.position, transform.rotation) as Transform;
 			NuclearExplosion.LookAt(Camera.main.transform);
 			// Effects spawn at 0.05 scale and face the camera.
 			NuclearExplosion.localScale = new Vector3(0.05f,0.05f,0.05f);
@@ -112,18 +112,18 @@ public class BulletEnemy : MonoBehaviour {
 				// One random offset is shared by all four shards, so the pattern turns as a whole.
 				if (_ShardsRandomDirection) { RndS = Random.Range(-90f,90f); }
 				
-				Transform BulletShard = Instantiate(BulletShardLR, new Vector3(transform.position.x, transform.position.y, transform.position.z), transform.rotation) as Transform;
+				Transform BulletShard = Instantiate(BulletShardLR, transform.position, transform.rotation) as Transform;
 				// Three shards at 90, 0 and 270 degrees about x with y at 90, and one at 0 with y
 				// at 270.
 				BulletShard.rotation = Quaternion.Euler (90+RndS,90,0f);
 				
-				BulletShard = Instantiate(BulletShardLR, new Vector3(transform.position.x, transform.position.y, transform.position.z), transform.rotation) as Transform; 
+				BulletShard = Instantiate(BulletShardLR, transform.position, transform.rotation) as Transform; 
 				BulletShard.rotation = Quaternion.Euler (0+RndS,90,0f);
 				
-				BulletShard = Instantiate(BulletShardLR, new Vector3(transform.position.x, transform.position.y, transform.position.z), transform.rotation) as Transform;
+				BulletShard = Instantiate(BulletShardLR, transform.position, transform.rotation) as Transform;
 				BulletShard.rotation = Quaternion.Euler (270+RndS,90,0f);
 				
-				BulletShard = Instantiate(BulletShardLR, new Vector3(transform.position.x, transform.position.y, transform.position.z), transform.rotation) as Transform; 
+				BulletShard = Instantiate(BulletShardLR, transform.position, transform.rotation) as Transform; 
 				BulletShard.rotation = Quaternion.Euler (0+RndS,270,0f);
 			}
 			
@@ -229,7 +229,7 @@ public class BulletEnemy : MonoBehaviour {
 		
 			// Runs synchronously up to the yield, so both effects spawn and get their timed destroys
 			// even though the caller destroys this object, and so this coroutine, right after sending.
-			Transform NuclearExplosion = Instantiate(_SwS.Explosion, new Vector3(transform.position.x, transform.position.y, transform.position.z), transform.rotation) as Transform;
+			Transform NuclearExplosion = Instantiate(_SwS.Explosion, transform.position, transform.rotation) as Transform;
 			NuclearExplosion.LookAt(Camera.main.transform);
 			NuclearExplosion.localScale = new Vector3(0.05f,0.05f,0.05f);
 			

@@ -47,7 +47,7 @@ public class EnemyAIMulti : MonoBehaviour
 		if (this.BulletSpawnPoint != null)
 		{
 			this.gunRecoil = 20f;
-			this.bullet = (UnityEngine.Object.Instantiate(this.AmmoType, new Vector3(this.BulletSpawnPoint.transform.position.x, this.BulletSpawnPoint.transform.position.y, this.BulletSpawnPoint.transform.position.z), this.BulletSpawnPoint.transform.rotation) as Transform);
+			this.bullet = (UnityEngine.Object.Instantiate(this.AmmoType, this.BulletSpawnPoint.transform.position, this.BulletSpawnPoint.transform.rotation) as Transform);
 			if (this._burstShot)
 			{
 				yield return new WaitForSeconds(0.1f);
@@ -56,53 +56,53 @@ public class EnemyAIMulti : MonoBehaviour
 				// spawn point, so later single shots keep the last spread angle.
 				this.Bulletspread = UnityEngine.Random.Range(-5f, 10f);
 				this.BulletSpawnPoint.rotation = Quaternion.Euler(this.Bulletspread, -90f, 0f);
-				this.bullet = (UnityEngine.Object.Instantiate(this.AmmoType, new Vector3(this.BulletSpawnPoint.transform.position.x, this.BulletSpawnPoint.transform.position.y, this.BulletSpawnPoint.transform.position.z), this.BulletSpawnPoint.transform.rotation) as Transform);
+				this.bullet = (UnityEngine.Object.Instantiate(this.AmmoType, this.BulletSpawnPoint.transform.position, this.BulletSpawnPoint.transform.rotation) as Transform);
 				yield return new WaitForSeconds(0.1f);
 				this.gunRecoil = 20f;
 				this.Bulletspread = UnityEngine.Random.Range(-5f, 10f);
 				this.BulletSpawnPoint.rotation = Quaternion.Euler(this.Bulletspread, -90f, 0f);
-				this.bullet = (UnityEngine.Object.Instantiate(this.AmmoType, new Vector3(this.BulletSpawnPoint.transform.position.x, this.BulletSpawnPoint.transform.position.y, this.BulletSpawnPoint.transform.position.z), this.BulletSpawnPoint.transform.rotation) as Transform);
+				this.bullet = (UnityEngine.Object.Instantiate(this.AmmoType, this.BulletSpawnPoint.transform.position, this.BulletSpawnPoint.transform.rotation) as Transform);
 				yield return new WaitForSeconds(0.1f);
 				this.gunRecoil = 20f;
 				this.Bulletspread = UnityEngine.Random.Range(-5f, 10f);
 				this.BulletSpawnPoint.rotation = Quaternion.Euler(this.Bulletspread, -90f, 0f);
-				this.bullet = (UnityEngine.Object.Instantiate(this.AmmoType, new Vector3(this.BulletSpawnPoint.transform.position.x, this.BulletSpawnPoint.transform.position.y, this.BulletSpawnPoint.transform.position.z), this.BulletSpawnPoint.transform.rotation) as Transform);
+				this.bullet = (UnityEngine.Object.Instantiate(this.AmmoType, this.BulletSpawnPoint.transform.position, this.BulletSpawnPoint.transform.rotation) as Transform);
 				yield return new WaitForSeconds(0.1f);
 				this.gunRecoil = 20f;
 				this.Bulletspread = UnityEngine.Random.Range(-5f, 10f);
 				this.BulletSpawnPoint.rotation = Quaternion.Euler(this.Bulletspread, -90f, 0f);
-				this.bullet = (UnityEngine.Object.Instantiate(this.AmmoType, new Vector3(this.BulletSpawnPoint.transform.position.x, this.BulletSpawnPoint.transform.position.y, this.BulletSpawnPoint.transform.position.z), this.BulletSpawnPoint.transform.rotation) as Transform);
+				this.bullet = (UnityEngine.Object.Instantiate(this.AmmoType, this.BulletSpawnPoint.transform.position, this.BulletSpawnPoint.transform.rotation) as Transform);
 			}
 			if (this._mines)
 			{
-				Transform mine = UnityEngine.Object.Instantiate(this.AmmoTypeMine, new Vector3(this.BulletSpawnPoint2.transform.position.x, this.BulletSpawnPoint2.transform.position.y, this.BulletSpawnPoint2.transform.position.z), this.BulletSpawnPoint2.transform.rotation) as Transform;
+				Transform mine = UnityEngine.Object.Instantiate(this.AmmoTypeMine, this.BulletSpawnPoint2.transform.position, this.BulletSpawnPoint2.transform.rotation) as Transform;
 			}
 			if (this._burstShotOnPlayer)
 			{
 				this._SwS.transform.GetComponent<AudioSource>().PlayOneShot(this.ShootSoundMulti[UnityEngine.Random.Range(0, this.ShootSoundMulti.Length)]);
 				this.gunRecoil = 20f;
-				this.bullet = (UnityEngine.Object.Instantiate(this.AmmoType, new Vector3(this.BulletSpawnPoint.transform.position.x, this.BulletSpawnPoint.transform.position.y, this.BulletSpawnPoint.transform.position.z), this.BulletSpawnPoint.transform.rotation) as Transform);
+				this.bullet = (UnityEngine.Object.Instantiate(this.AmmoType, this.BulletSpawnPoint.transform.position, this.BulletSpawnPoint.transform.rotation) as Transform);
 				yield return new WaitForSeconds(0.1f);
 				this._SwS.transform.GetComponent<AudioSource>().PlayOneShot(this.ShootSoundMulti[UnityEngine.Random.Range(0, this.ShootSoundMulti.Length)]);
 				this.gunRecoil = 20f;
-				this.bullet = (UnityEngine.Object.Instantiate(this.AmmoType, new Vector3(this.BulletSpawnPoint.transform.position.x, this.BulletSpawnPoint.transform.position.y, this.BulletSpawnPoint.transform.position.z), this.BulletSpawnPoint.transform.rotation) as Transform);
+				this.bullet = (UnityEngine.Object.Instantiate(this.AmmoType, this.BulletSpawnPoint.transform.position, this.BulletSpawnPoint.transform.rotation) as Transform);
 				yield return new WaitForSeconds(0.1f);
 				this._SwS.transform.GetComponent<AudioSource>().PlayOneShot(this.ShootSoundMulti[UnityEngine.Random.Range(0, this.ShootSoundMulti.Length)]);
 				this.gunRecoil = 20f;
-				this.bullet = (UnityEngine.Object.Instantiate(this.AmmoType, new Vector3(this.BulletSpawnPoint.transform.position.x, this.BulletSpawnPoint.transform.position.y, this.BulletSpawnPoint.transform.position.z), this.BulletSpawnPoint.transform.rotation) as Transform);
+				this.bullet = (UnityEngine.Object.Instantiate(this.AmmoType, this.BulletSpawnPoint.transform.position, this.BulletSpawnPoint.transform.rotation) as Transform);
 				yield return new WaitForSeconds(0.1f);
 				this._SwS.transform.GetComponent<AudioSource>().PlayOneShot(this.ShootSoundMulti[UnityEngine.Random.Range(0, this.ShootSoundMulti.Length)]);
 				this.gunRecoil = 20f;
-				this.bullet = (UnityEngine.Object.Instantiate(this.AmmoType, new Vector3(this.BulletSpawnPoint.transform.position.x, this.BulletSpawnPoint.transform.position.y, this.BulletSpawnPoint.transform.position.z), this.BulletSpawnPoint.transform.rotation) as Transform);
+				this.bullet = (UnityEngine.Object.Instantiate(this.AmmoType, this.BulletSpawnPoint.transform.position, this.BulletSpawnPoint.transform.rotation) as Transform);
 				yield return new WaitForSeconds(0.1f);
 				this._SwS.transform.GetComponent<AudioSource>().PlayOneShot(this.ShootSoundMulti[UnityEngine.Random.Range(0, this.ShootSoundMulti.Length)]);
 				this.gunRecoil = 20f;
-				this.bullet = (UnityEngine.Object.Instantiate(this.AmmoType, new Vector3(this.BulletSpawnPoint.transform.position.x, this.BulletSpawnPoint.transform.position.y, this.BulletSpawnPoint.transform.position.z), this.BulletSpawnPoint.transform.rotation) as Transform);
+				this.bullet = (UnityEngine.Object.Instantiate(this.AmmoType, this.BulletSpawnPoint.transform.position, this.BulletSpawnPoint.transform.rotation) as Transform);
 			}
 			if (this._DoubleRockets)
 			{
 				this.gunRecoil = 20f;
-				this.bullet = (UnityEngine.Object.Instantiate(this.AmmoType2, new Vector3(this.BulletSpawnPoint2.transform.position.x, this.BulletSpawnPoint2.transform.position.y, this.BulletSpawnPoint2.transform.position.z), this.BulletSpawnPoint2.transform.rotation) as Transform);
+				this.bullet = (UnityEngine.Object.Instantiate(this.AmmoType2, this.BulletSpawnPoint2.transform.position, this.BulletSpawnPoint2.transform.rotation) as Transform);
 				yield return new WaitForSeconds(1f);
 			}
 		}
@@ -120,7 +120,7 @@ public class EnemyAIMulti : MonoBehaviour
 			{
 				this.gunRecoil = 20f;
 				yield return new WaitForSeconds(0.3f);
-				bullet = (UnityEngine.Object.Instantiate(this.AmmoType2, new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z), base.transform.rotation) as Transform);
+				bullet = (UnityEngine.Object.Instantiate(this.AmmoType2, base.transform.position, base.transform.rotation) as Transform);
 			}
 		}
 		yield break;

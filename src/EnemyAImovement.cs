@@ -241,7 +241,7 @@ public class EnemyAImovement : MonoBehaviour {
 			
 			if (!_instantiate1smoke){
 			
-			Transform smoke = Instantiate(_SwS.SmokeTrail, new Vector3(transform.position.x,transform.position.y,transform.position.z),transform.rotation) as Transform;
+			Transform smoke = Instantiate(_SwS.SmokeTrail, transform.position,transform.rotation) as Transform;
 			
 			smoke.transform.parent = transform;
 				

@@ -141,7 +141,7 @@ this.transform.localScale = new Vector3(30-AsteroidHits*0.01f, 30-AsteroidHits*0
          AsteroidHits++;
                 float randomScale = Random.Range(1.0f, 3.0f);
                 Transform clone = Instantiate(Debris[Random.Range(0,Debris.Length)],
-                new Vector3(AsteroidDebrisSpawnPoint.transform.position.x, AsteroidDebrisSpawnPoint.transform.position.y , AsteroidDebrisSpawnPoint.transform.position.z),
+                AsteroidDebrisSpawnPoint.transform.position,
                 AsteroidDebrisSpawnPoint.transform.rotation) as Transform;
                 clone.localScale = new Vector3(randomScale,randomScale,randomScale);
         }
@@ -213,7 +213,7 @@ mainMesh =  meshes[0];
 
  if(_debrisStatic)
  {
- Transform clone = Instantiate(DebrisStatic, new Vector3(transform.position.x, transform.position.y, transform.position.z),
+ Transform clone = Instantiate(DebrisStatic, transform.position,
                 transform.parent.rotation) as Transform;
  }
         
@@ -789,7 +789,7 @@ void OnTriggerEnter(Collider other)
     
     explosionAngle = Random.Range(0,360);
     Transform rocketExplosion = Instantiate(_SwS.Explosion,
-                new Vector3(transform.position.x, transform.position.y , transform.position.z),
+                transform.position,
                 transform.rotation) as Transform;
 
         rocketExplosion.LookAt(Camera.main.transform);

@@ -210,11 +210,11 @@ public class Gun : MonoBehaviour {
 			// uses this object's own AudioSource.
 			_SwS.GetComponent<AudioSource>().PlayOneShot(ShootSound);
 			
-			Transform bullet1 = Instantiate(this.Bullet,new Vector3(transform.position.x,transform.position.y,transform.position.z),transform.rotation) as Transform;
+			Transform bullet1 = Instantiate(this.Bullet,transform.position,transform.rotation) as Transform;
 			
 			SendMessage( "Knock" );
 			
-			Transform muzzleflash = Instantiate(MuzzleFlash, new Vector3(transform.position.x,transform.position.y,transform.position.z),transform.rotation) as Transform;
+			Transform muzzleflash = Instantiate(MuzzleFlash, transform.position,transform.rotation) as Transform;
 			
 			muzzleflash.LookAt(Camera.main.transform);
 			

@@ -145,7 +145,7 @@ public class HomingMissile : MonoBehaviour
 
     IEnumerator SpawnAndDestroyExplosion()
     {
-        Transform rocketExplosion = Instantiate(_SwS.NormalExplosion, new Vector3(transform.position.x, transform.position.y, transform.position.z), transform.rotation) as Transform;
+        Transform rocketExplosion = Instantiate(_SwS.NormalExplosion, transform.position, transform.rotation) as Transform;
         rocketExplosion.LookAt(Camera.main.transform);
         rocketExplosion.localScale = new Vector3(0.1f, 0.1f, 0.1f);
         Destroy(rocketExplosion.gameObject, 0.2f);

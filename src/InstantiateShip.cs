@@ -16,8 +16,7 @@ public class InstantiateShip : MonoBehaviour {
 		
 		if(_instantiateShip)
 		{
-			Transform Ship = Instantiate (EndingShip, new Vector3(InstantiateShipPOS.transform.position.x, 
-			InstantiateShipPOS.transform.position.y, InstantiateShipPOS.transform.position.z), 
+			Transform Ship = Instantiate (EndingShip, InstantiateShipPOS.transform.position, 
 			InstantiateShipPOS.transform.rotation) as Transform;
 		_instantiateShip = false;
 		}

@@ -140,7 +140,7 @@ public class LVL2bossAI : MonoBehaviour
 		bullet.rotation = Quaternion.Euler(0,0,10);
 		yield return new WaitForSeconds(0.02f);
 		
-		bullet = Instantiate(_eAI.AmmoType2, new Vector3(gunMountTail.transform.position.x, gunMountTail.transform.position.y, gunMountTail.transform.position.z), gunMountTail.rotation) as Transform;
+		bullet = Instantiate(_eAI.AmmoType2, gunMountTail.transform.position, gunMountTail.rotation) as Transform;
 		bullet.rotation = Quaternion.Euler(0,0,15);
 		yield return new WaitForSeconds(0.02f);
 		
@@ -155,51 +155,51 @@ public class LVL2bossAI : MonoBehaviour
 		transform.GetComponent<AudioSource>().PlayOneShot(_normalShot);
 		_fireCanon = false;
 
-		Transform bullet = Instantiate(_eAI.AmmoTypeBoss, new Vector3(gunBodyMount.transform.position.x, gunBodyMount.transform.position.y, gunBodyMount.transform.position.z), gunBodyMount.rotation) as Transform;
+		Transform bullet = Instantiate(_eAI.AmmoTypeBoss, gunBodyMount.transform.position, gunBodyMount.rotation) as Transform;
 		bullet.rotation = Quaternion.Euler(0,0,0);
 		yield return new WaitForSeconds(0.01f);
 
-		bullet = Instantiate(_eAI.AmmoTypeBoss, new Vector3(gunBodyMount.transform.position.x, gunBodyMount.transform.position.y, gunBodyMount.transform.position.z), gunBodyMount.rotation) as Transform;
+		bullet = Instantiate(_eAI.AmmoTypeBoss, gunBodyMount.transform.position, gunBodyMount.rotation) as Transform;
 		bullet.rotation = Quaternion.Euler(0,0,30);
 		yield return new WaitForSeconds(0.01f);
 		
-		bullet = Instantiate(_eAI.AmmoTypeBoss, new Vector3(gunBodyMount.transform.position.x, gunBodyMount.transform.position.y, gunBodyMount.transform.position.z), gunBodyMount.rotation) as Transform;
+		bullet = Instantiate(_eAI.AmmoTypeBoss, gunBodyMount.transform.position, gunBodyMount.rotation) as Transform;
 		bullet.rotation = Quaternion.Euler(0,0,60);
 		yield return new WaitForSeconds(0.01f);
 		
-		bullet = Instantiate(_eAI.AmmoTypeBoss, new Vector3(gunBodyMount.transform.position.x, gunBodyMount.transform.position.y, gunBodyMount.transform.position.z), gunBodyMount.rotation) as Transform;
+		bullet = Instantiate(_eAI.AmmoTypeBoss, gunBodyMount.transform.position, gunBodyMount.rotation) as Transform;
 		bullet.rotation = Quaternion.Euler(0,0,90);
 		yield return new WaitForSeconds(0.01f);
 		
-		bullet = Instantiate(_eAI.AmmoTypeBoss, new Vector3(gunBodyMount.transform.position.x, gunBodyMount.transform.position.y, gunBodyMount.transform.position.z), gunBodyMount.rotation) as Transform;
+		bullet = Instantiate(_eAI.AmmoTypeBoss, gunBodyMount.transform.position, gunBodyMount.rotation) as Transform;
 		bullet.rotation = Quaternion.Euler(0,0,120);
 		yield return new WaitForSeconds(0.01f);
 		
-		bullet = Instantiate(_eAI.AmmoTypeBoss, new Vector3(gunBodyMount.transform.position.x, gunBodyMount.transform.position.y, gunBodyMount.transform.position.z), gunBodyMount.rotation) as Transform;
+		bullet = Instantiate(_eAI.AmmoTypeBoss, gunBodyMount.transform.position, gunBodyMount.rotation) as Transform;
 		bullet.rotation = Quaternion.Euler(0,0,150);
 		yield return new WaitForSeconds(0.01f);
 		
-		bullet = Instantiate(_eAI.AmmoTypeBoss, new Vector3(gunBodyMount.transform.position.x, gunBodyMount.transform.position.y, gunBodyMount.transform.position.z), gunBodyMount.rotation) as Transform;
+		bullet = Instantiate(_eAI.AmmoTypeBoss, gunBodyMount.transform.position, gunBodyMount.rotation) as Transform;
 		bullet.rotation = Quaternion.Euler(0,0,180);
 		yield return new WaitForSeconds(0.01f);
 		
-		bullet = Instantiate(_eAI.AmmoTypeBoss, new Vector3(gunBodyMount.transform.position.x, gunBodyMount.transform.position.y, gunBodyMount.transform.position.z), gunBodyMount.rotation) as Transform;
+		bullet = Instantiate(_eAI.AmmoTypeBoss, gunBodyMount.transform.position, gunBodyMount.rotation) as Transform;
 		bullet.rotation = Quaternion.Euler(0,0,210);
 		yield return new WaitForSeconds(0.01f);
 		
-		bullet = Instantiate(_eAI.AmmoTypeBoss, new Vector3(gunBodyMount.transform.position.x, gunBodyMount.transform.position.y, gunBodyMount.transform.position.z), gunBodyMount.rotation) as Transform;
+		bullet = Instantiate(_eAI.AmmoTypeBoss, gunBodyMount.transform.position, gunBodyMount.rotation) as Transform;
 		bullet.rotation = Quaternion.Euler(0,0,240);
 		yield return new WaitForSeconds(0.01f);
 		
-		bullet = Instantiate(_eAI.AmmoTypeBoss, new Vector3(gunBodyMount.transform.position.x, gunBodyMount.transform.position.y, gunBodyMount.transform.position.z), gunBodyMount.rotation) as Transform;
+		bullet = Instantiate(_eAI.AmmoTypeBoss, gunBodyMount.transform.position, gunBodyMount.rotation) as Transform;
 		bullet.rotation = Quaternion.Euler(0,0,270);
 		yield return new WaitForSeconds(0.01f);
 
-		bullet = Instantiate(_eAI.AmmoTypeBoss, new Vector3(gunBodyMount.transform.position.x, gunBodyMount.transform.position.y, gunBodyMount.transform.position.z), gunBodyMount.rotation) as Transform;
+		bullet = Instantiate(_eAI.AmmoTypeBoss, gunBodyMount.transform.position, gunBodyMount.rotation) as Transform;
 		bullet.rotation = Quaternion.Euler(0,0,300);
 		yield return new WaitForSeconds(0.01f);
 
-		bullet = Instantiate(_eAI.AmmoTypeBoss, new Vector3(gunBodyMount.transform.position.x, gunBodyMount.transform.position.y, gunBodyMount.transform.position.z), gunBodyMount.rotation) as Transform;
+		bullet = Instantiate(_eAI.AmmoTypeBoss, gunBodyMount.transform.position, gunBodyMount.rotation) as Transform;
 		bullet.rotation = Quaternion.Euler(0,0,330);
 	}
 	/// <summary>

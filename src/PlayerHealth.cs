@@ -560,8 +560,7 @@ public class PlayerHealth : MonoBehaviour
     /// </summary>
     IEnumerator SpawnAndDestroyExplosion()
     {
-        Transform rocketExplosion = Instantiate(_SwS.hitGroundDust, new Vector3(transform.position.x,
-            transform.position.y, transform.position.z), transform.rotation) as Transform;
+        Transform rocketExplosion = Instantiate(_SwS.hitGroundDust, transform.position, transform.rotation) as Transform;
 
         rocketExplosion.LookAt(Camera.main.transform);
 

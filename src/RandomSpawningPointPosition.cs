@@ -16,7 +16,7 @@ public class RandomSpawningPointPosition : MonoBehaviour {
 	float timer;
 	
 	void Start(){
-		objectPosition = new Vector3 (transform.position.x, transform.position.y, transform.position.z);
+		objectPosition = transform.position;
 		// The integer overload of Random.Range excludes the upper bound, so the start tilt is -20
 		// to 19 degrees.
 		objectRotation = UnityEngine.Random.Range (-20, 20); 

@@ -128,9 +128,7 @@ public class Rocket : MonoBehaviour{
 
 		var rocketExplosion =(Transform)
 			Instantiate(_SwS.NormalExplosion, 
-						new Vector3 ((this.transform.position.x), 
-									 this.transform.position.y, 
-		                             this.transform.position.z), transform.rotation); 
+						this.transform.position, transform.rotation); 
 		
 		// The dust spawns one unit below the impact point.
 		var dust =(Transform)

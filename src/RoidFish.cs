@@ -121,7 +121,7 @@ public class RoidFish : MonoBehaviour {
 		yield return new WaitForSeconds(.25f);
 		// Spawned at the body position, turned to face the camera and halved in size, then removed
 		// after half a second.
-		Transform Explosion = Instantiate(_SwS.WaterExplosion,new Vector3(Body.transform.position.x,Body.transform.position.y,Body.transform.position.z),Body.transform.rotation)as Transform;
+		Transform Explosion = Instantiate(_SwS.WaterExplosion,Body.transform.position,Body.transform.rotation)as Transform;
 		Explosion.LookAt(Camera.main.transform);
 		Explosion.localScale = new Vector3(.5f,.5f,.5f);
 		yield return new WaitForSeconds(.5f);

@@ -66,7 +66,7 @@ public class SpawnShips : MonoBehaviour
         if (_spawnBoss)
         {
             // The boss always appears at SpawnPoint, which must be assigned.
-            ship = Instantiate(Ships[Random.Range(0, Ships.Length)], new Vector3(SpawnPoint.transform.position.x, SpawnPoint.transform.position.y, SpawnPoint.transform.position.z),
+            ship = Instantiate(Ships[Random.Range(0, Ships.Length)], SpawnPoint.transform.position,
             SpawnPoint.transform.rotation) as Transform;
         }
 
@@ -98,9 +98,7 @@ public class SpawnShips : MonoBehaviour
 
     IEnumerator SingleSpawn()
     {
-        ship = Instantiate(Ships[Random.Range(0, Ships.Length)], new Vector3(SpawnPoint.transform.position.x,
-            SpawnPoint.transform.position.y,
-            SpawnPoint.transform.position.z),
+        ship = Instantiate(Ships[Random.Range(0, Ships.Length)], SpawnPoint.transform.position,
             SpawnPoint.transform.rotation) as Transform;
         _spawnBoss = false;
         yield return new WaitForSeconds(0);
@@ -114,55 +112,37 @@ public class SpawnShips : MonoBehaviour
     /// </summary>
     IEnumerator MultiSpawn()
     {
-        ship = Instantiate(Ships[Random.Range(0, Ships.Length)], new Vector3(SpawnPoint.transform.position.x,
-              SpawnPoint.transform.position.y,
-              SpawnPoint.transform.position.z),
+        ship = Instantiate(Ships[Random.Range(0, Ships.Length)], SpawnPoint.transform.position,
               SpawnPoint.transform.rotation) as Transform;
 
         yield return new WaitForSeconds(0.5f);
 
-        ship = Instantiate(Ships[Random.Range(0, Ships.Length)], new Vector3(SpawnPoint2.transform.position.x,
-              SpawnPoint2.transform.position.y,
-              SpawnPoint2.transform.position.z),
+        ship = Instantiate(Ships[Random.Range(0, Ships.Length)], SpawnPoint2.transform.position,
               SpawnPoint2.transform.rotation) as Transform;
 
-        ship = Instantiate(Ships[Random.Range(0, Ships.Length)], new Vector3(SpawnPoint3.transform.position.x,
-              SpawnPoint3.transform.position.y,
-              SpawnPoint3.transform.position.z),
+        ship = Instantiate(Ships[Random.Range(0, Ships.Length)], SpawnPoint3.transform.position,
               SpawnPoint3.transform.rotation) as Transform;
 
         if (SpawnPoint4 != null)
         {
-            ship = Instantiate(Ships[Random.Range(0, Ships.Length)], new Vector3(SpawnPoint4.transform.position.x,
-                  SpawnPoint4.transform.position.y,
-                  SpawnPoint4.transform.position.z),
+            ship = Instantiate(Ships[Random.Range(0, Ships.Length)], SpawnPoint4.transform.position,
                   SpawnPoint4.transform.rotation) as Transform;
 
             yield return new WaitForSeconds(0.5f);
 
-            ship = Instantiate(Ships[Random.Range(0, Ships.Length)], new Vector3(SpawnPoint5.transform.position.x,
-              SpawnPoint5.transform.position.y,
-              SpawnPoint5.transform.position.z),
+            ship = Instantiate(Ships[Random.Range(0, Ships.Length)], SpawnPoint5.transform.position,
               SpawnPoint5.transform.rotation) as Transform;
 
-            ship = Instantiate(Ships[Random.Range(0, Ships.Length)], new Vector3(SpawnPoint6.transform.position.x,
-              SpawnPoint6.transform.position.y,
-              SpawnPoint6.transform.position.z),
+            ship = Instantiate(Ships[Random.Range(0, Ships.Length)], SpawnPoint6.transform.position,
               SpawnPoint6.transform.rotation) as Transform;
 
-            ship = Instantiate(Ships[Random.Range(0, Ships.Length)], new Vector3(SpawnPoint7.transform.position.x,
-              SpawnPoint7.transform.position.y,
-              SpawnPoint7.transform.position.z),
+            ship = Instantiate(Ships[Random.Range(0, Ships.Length)], SpawnPoint7.transform.position,
               SpawnPoint7.transform.rotation) as Transform;
 
-            ship = Instantiate(Ships[Random.Range(0, Ships.Length)], new Vector3(SpawnPoint8.transform.position.x,
-              SpawnPoint8.transform.position.y,
-              SpawnPoint8.transform.position.z),
+            ship = Instantiate(Ships[Random.Range(0, Ships.Length)], SpawnPoint8.transform.position,
               SpawnPoint8.transform.rotation) as Transform;
 
-            ship = Instantiate(Ships[Random.Range(0, Ships.Length)], new Vector3(SpawnPoint9.transform.position.x,
-              SpawnPoint9.transform.position.y,
-              SpawnPoint9.transform.position.z),
+            ship = Instantiate(Ships[Random.Range(0, Ships.Length)], SpawnPoint9.transform.position,
               SpawnPoint9.transform.rotation) as Transform;
         }
     }

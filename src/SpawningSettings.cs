@@ -47,7 +47,7 @@ public class SpawningSettings : MonoBehaviour
 
 	IEnumerator DestroyObject()
 		{
-		Transform asteroid = Instantiate(Asteroids[Random.Range(0, Asteroids.Length)], new Vector3(SpawnPoint.transform.position.x, SpawnPoint.transform.position.y, SpawnPoint.transform.position.z), SpawnPoint.transform.rotation) as Transform;
+		Transform asteroid = Instantiate(Asteroids[Random.Range(0, Asteroids.Length)], SpawnPoint.transform.position, SpawnPoint.transform.rotation) as Transform;
 		// Resetting here restarts both the interval and the spawn point reselection window.
 		spawnPointTimer = 0; 
 			

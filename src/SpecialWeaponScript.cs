@@ -299,14 +299,10 @@ public class SpecialWeaponScript : MonoBehaviour {
 		#region
 		GetComponent<AudioSource>().PlayOneShot(LaunchHoming);
 		var missleHoming =(Transform)
-			Instantiate(HomingMissle, new Vector3 ((transform.position.x), 
-			                                        transform.position.y, 
-			                                        transform.position.z), transform.parent.rotation); 
+			Instantiate(HomingMissle, transform.position, transform.parent.rotation); 
 		yield return new WaitForSeconds(0.2f);
 		var missleHoming2 =(Transform)
-			Instantiate(HomingMissle2, new Vector3 ((transform.position.x), 
-			                                         transform.position.y,  
-			                                         transform.position.z), transform.parent.rotation); 
+			Instantiate(HomingMissle2, transform.position, transform.parent.rotation); 
 		yield return new WaitForSeconds(5f);
 		if (missleHoming != null){
 			Destroy (missleHoming.gameObject);
@@ -327,42 +323,30 @@ public class SpecialWeaponScript : MonoBehaviour {
 		_gs.transform.GetComponent<AudioSource>().PlayOneShot(_gs.ButtonClickAccepted);
 		GetComponent<AudioSource>().PlayOneShot(Launch);
 		var rocketExplosionLaunch =(Transform)
-			Instantiate(rocketLaunch, new Vector3 ((transform.position.x), 
-				                                   transform.position.y, 
-				                                   transform.position.z), transform.rotation); 
+			Instantiate(rocketLaunch, transform.position, transform.rotation); 
 		rocketExplosionLaunch.LookAt(Camera.main.transform);
 		
 		rocket =(Transform)
-			Instantiate(Rocket, new Vector3 ((transform.position.x), 
-			                                              transform.position.y, 
-			                                              transform.position.z), transform.parent.rotation); 
+			Instantiate(Rocket, transform.position, transform.parent.rotation); 
 		yield return new WaitForSeconds(0.1f);
 		if (_Ss.MAXRockets > 1){
 			rocket2 =(Transform)
-				Instantiate(Rocket2, new Vector3 ((transform.position.x), 
-				                                               transform.position.y, 
-				                                               transform.position.z), transform.parent.rotation); 
+				Instantiate(Rocket2, transform.position, transform.parent.rotation); 
 		}
 		yield return new WaitForSeconds(0.1f);
 		if (_Ss.MAXRockets > 2){
 			rocket3 =(Transform)
-				Instantiate(Rocket3, new Vector3 ((transform.position.x), 
-				                                               transform.position.y, 
-				                                               transform.position.z), transform.parent.rotation); 
+				Instantiate(Rocket3, transform.position, transform.parent.rotation); 
 		}
 		yield return new WaitForSeconds(0.1f);
 		if (_Ss.MAXRockets > 3){
 			rocket4 =(Transform)
-				Instantiate(Rocket4, new Vector3 ((transform.position.x), 
-				                                               transform.position.y, 
-				                                               transform.position.z), transform.parent.rotation); 
+				Instantiate(Rocket4, transform.position, transform.parent.rotation); 
 		}
 		yield return new WaitForSeconds(0.1f);
 		if (_Ss.MAXRockets > 4){
 			rocket5 =(Transform)
-				Instantiate(Rocket2, new Vector3 ((transform.position.x), 
-				                                               transform.position.y, 
-				                                               transform.position.z), transform.parent.rotation); 
+				Instantiate(Rocket2, transform.position, transform.parent.rotation); 
 		}
 		
 		
