@@ -63,7 +63,7 @@ public class Bullet : MonoBehaviour {
 	
 	IEnumerator ObjectHit() {
 		
-		Transform blood = Instantiate(Blood, new Vector3(transform.position.x -0.5f, transform.position.y, transform.position.z), Quaternion.Euler (0f,180f,-90f)) as Transform;
+		Instantiate(Blood, new Vector3(transform.position.x -0.5f, transform.position.y, transform.position.z), Quaternion.Euler (0f,180f,-90f));
 		
 		
 		yield return new WaitForSeconds (0.5f);

@@ -90,7 +90,7 @@ public class BulletEnemy : MonoBehaviour {
 		// True in the frame the fuse runs out, just before the else branch detonates, so the flash
 		// and distant sound accompany the blast.
 		if (timer > destroyObjectTimer-0.001f && _flashScreen) {
-			Transform blitz = Instantiate(_SwS.Blitz, new Vector3(Camera.main.transform.position.x, Camera.main.transform.position.y, Camera.main.transform.position.z+1), Camera.main.transform.rotation) as Transform;
+			Instantiate(_SwS.Blitz, new Vector3(Camera.main.transform.position.x, Camera.main.transform.position.y, Camera.main.transform.position.z+1), Camera.main.transform.rotation);
 			Camera.main.orthographicSize = 7.5f;
 			PC.Instance.transform.GetComponent<AudioSource>().PlayOneShot(_SwS.DistantExplosions[Random.Range(0,_SwS.DistantExplosions.Length)]);
 		}

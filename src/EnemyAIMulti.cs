@@ -75,7 +75,7 @@ public class EnemyAIMulti : MonoBehaviour
 			}
 			if (this._mines)
 			{
-				Transform mine = UnityEngine.Object.Instantiate(this.AmmoTypeMine, this.BulletSpawnPoint2.transform.position, this.BulletSpawnPoint2.transform.rotation) as Transform;
+				UnityEngine.Object.Instantiate(this.AmmoTypeMine, this.BulletSpawnPoint2.transform.position, this.BulletSpawnPoint2.transform.rotation);
 			}
 			if (this._burstShotOnPlayer)
 			{
@@ -109,18 +109,17 @@ public class EnemyAIMulti : MonoBehaviour
 		else
 		{
 			this.gunRecoil = 20f;
-			Transform bullet;
 			if (this.AmmoType != null)
 			{
 				// Without a spawn point the bullet starts at the enemy, shifted along x by
 				// bulletOffsetX.
-				bullet = (UnityEngine.Object.Instantiate(this.AmmoType, new Vector3(base.transform.position.x + this.bulletOffsetX, base.transform.position.y, base.transform.position.z), base.transform.rotation) as Transform);
+				UnityEngine.Object.Instantiate(this.AmmoType, new Vector3(base.transform.position.x + this.bulletOffsetX, base.transform.position.y, base.transform.position.z), base.transform.rotation);
 			}
 			if (this._DoubleRockets)
 			{
 				this.gunRecoil = 20f;
 				yield return new WaitForSeconds(0.3f);
-				bullet = (UnityEngine.Object.Instantiate(this.AmmoType2, base.transform.position, base.transform.rotation) as Transform);
+				UnityEngine.Object.Instantiate(this.AmmoType2, base.transform.position, base.transform.rotation);
 			}
 		}
 		yield break;

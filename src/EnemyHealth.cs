@@ -213,8 +213,8 @@ mainMesh =  meshes[0];
 
  if(_debrisStatic)
  {
- Transform clone = Instantiate(DebrisStatic, transform.position,
-                transform.parent.rotation) as Transform;
+ Instantiate(DebrisStatic, transform.position,
+                transform.parent.rotation);
  }
         
         if(_BIGobject)
@@ -700,8 +700,8 @@ public Mesh[] meshes;
 public void MoneyDrop ()
 {
         	// The coin is placed at z = 0, whatever the enemy's depth.
-        	Transform clone = Instantiate(Resources.Load("PowerUps/Coin"),
-                	new Vector3(transform.position.x, transform.position.y, 0), transform.rotation) as Transform;
+        	Instantiate(Resources.Load("PowerUps/Coin"),
+                	new Vector3(transform.position.x, transform.position.y, 0), transform.rotation);
 
 }
 
@@ -747,9 +747,9 @@ IEnumerator InstantiateSpawnAfterDeath()
 
 		float randomScale = Random.Range(0.5f, 1.5f);
 
-       	Transform asteroidDebris = Instantiate(SpawnAfterDeath[Random.Range(0,SpawnAfterDeath.Length)],
+       	Instantiate(SpawnAfterDeath[Random.Range(0,SpawnAfterDeath.Length)],
                 	new Vector3(transform.position.x+2, transform.position.y+3 , transform.position.z),
-                	transform.parent.rotation) as Transform;
+                	transform.parent.rotation);
 
         _spawnDebrisOnce = false;
         
@@ -759,9 +759,9 @@ yield return new WaitForSeconds(0);
 IEnumerator InstantiateBlackHole()
 {
        	
-       	Transform blackHoleClone = Instantiate(BlackHole,
+       	Instantiate(BlackHole,
                 	new Vector3(PC.Instance.transform.position.x+10, PC.Instance.transform.position.y , PC.Instance.transform.position.z),
-                	PC.Instance.transform.rotation) as Transform;
+                	PC.Instance.transform.rotation);
         yield return new WaitForSeconds(0);
 }
 

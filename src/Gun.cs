@@ -210,7 +210,7 @@ public class Gun : MonoBehaviour {
 			// uses this object's own AudioSource.
 			_SwS.GetComponent<AudioSource>().PlayOneShot(ShootSound);
 			
-			Transform bullet1 = Instantiate(this.Bullet,transform.position,transform.rotation) as Transform;
+			Instantiate(this.Bullet,transform.position,transform.rotation);
 			
 			SendMessage( "Knock" );
 			

@@ -8,17 +8,8 @@ public class InstantiateShip : MonoBehaviour {
 	public Transform EndingShip;
 	public Transform InstantiateShipPOS;
 	
-	private bool _instantiateShip;
-	
 	void OnEnable ()
 	{
-		_instantiateShip = true;
-		
-		if(_instantiateShip)
-		{
-			Transform Ship = Instantiate (EndingShip, InstantiateShipPOS.transform.position, 
-			InstantiateShipPOS.transform.rotation) as Transform;
-		_instantiateShip = false;
-		}
+		Instantiate (EndingShip, InstantiateShipPOS.transform.position, InstantiateShipPOS.transform.rotation);
     }
 }

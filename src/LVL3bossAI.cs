@@ -217,11 +217,11 @@ public class LVL3bossAI : MonoBehaviour
 		yield return new WaitForSeconds(0.1f);
 		GetComponent<AudioSource>().PlayOneShot(shoot);
 		GetComponent<AudioSource>().PlayOneShot(roar);
-		Transform bullet = Instantiate(_eAI.AmmoType, _eAI.BulletSpawnPoint.transform.position, _eAI.BulletSpawnPoint.transform.rotation) as Transform;
+		Instantiate(_eAI.AmmoType, _eAI.BulletSpawnPoint.transform.position, _eAI.BulletSpawnPoint.transform.rotation);
 		yield return new WaitForSeconds(0.3f);
 		GetComponent<AudioSource>().PlayOneShot(shoot);
 		GetComponent<AudioSource>().PlayOneShot(roar);
-		bullet = Instantiate(_eAI.AmmoType, _eAI.BulletSpawnPoint2.transform.position, _eAI.BulletSpawnPoint2.transform.rotation) as Transform;
+		Instantiate(_eAI.AmmoType, _eAI.BulletSpawnPoint2.transform.position, _eAI.BulletSpawnPoint2.transform.rotation);
 	}
 	IEnumerator enableShoot()
 	{

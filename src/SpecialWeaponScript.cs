@@ -257,35 +257,30 @@ public class SpecialWeaponScript : MonoBehaviour {
 		_gs.transform.GetComponent<AudioSource>().PlayOneShot(_gs.ButtonClickAccepted);
 		GetComponent<AudioSource>().PlayOneShot(bombFall);
 		
-		var bomb =(Transform)
-			Instantiate(Bomb, new Vector3 ((transform.position.x),
+		Instantiate(Bomb, new Vector3 ((transform.position.x),
 		   			                       transform.position.y - 0.1f, 
 			                                 transform.position.z), transform.parent.rotation); 
 		yield return new WaitForSeconds(0.2f);
 		if (_Ss.MAXBombs>1){
-		var bomb2 =(Transform)
-				Instantiate(Bomb, new Vector3 ((transform.position.x + 0.5f),
+			Instantiate(Bomb, new Vector3 ((transform.position.x + 0.5f),
 			   			                       transform.position.y - 0.1f, 
 				                                 transform.position.z), transform.parent.rotation); 
 		}
 		yield return new WaitForSeconds(0.2f);
 		if (_Ss.MAXBombs>2){
-			var bomb3 =(Transform)
-				Instantiate(Bomb, new Vector3 ((transform.position.x - 0.5f),
+			Instantiate(Bomb, new Vector3 ((transform.position.x - 0.5f),
 			   			                       transform.position.y - 0.1f, 
 			                                    transform.position.z), transform.parent.rotation);
 		}
 		yield return new WaitForSeconds(0.2f);
 		if (_Ss.MAXBombs>3){
-			var bomb4 =(Transform)
-				Instantiate(Bomb, new Vector3 ((transform.position.x),  
+			Instantiate(Bomb, new Vector3 ((transform.position.x),  
 				                                transform.position.y - 0.1f, 
 				                                 transform.position.z), transform.parent.rotation); 
 		}
 		yield return new WaitForSeconds(0.2f);
 		if (_Ss.MAXBombs>4){
-			var bomb5 =(Transform)
-				Instantiate(Bomb, new Vector3 ((transform.position.x),  
+			Instantiate(Bomb, new Vector3 ((transform.position.x),  
 				                                transform.position.y - 0.1f, 
 				                                 transform.position.z), transform.parent.rotation); 
 		}
@@ -357,8 +352,7 @@ public class SpecialWeaponScript : MonoBehaviour {
 		// With the int overload the upper bound is exclusive, so the launch x offset is a whole
 		// number from -20 to 4.
 		float offsetX = Random.Range (-20, 5);
-		var airSupport = (Transform)
-			Instantiate(AirSupportRocket, new Vector3 ((AirSupportLaucher.transform.position.x) + offsetX, 
+		Instantiate(AirSupportRocket, new Vector3 ((AirSupportLaucher.transform.position.x) + offsetX, 
 			                                           AirSupportLaucher.transform.position.y, 
 			                                           AirSupportLaucher.transform.position.z), AirSupportLaucher.transform.rotation);
 		yield return new WaitForSeconds(3f);
