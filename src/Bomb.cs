@@ -40,7 +40,7 @@ public class Bomb : MonoBehaviour
             // Sets the camera zoom directly on each hit.
             Camera.main.orthographicSize = 7.2f;
             Transform enemy = other.transform;
-            EnemyHealth enemyHealth = (EnemyHealth)enemy.transform.GetComponent("EnemyHealth");
+            EnemyHealth enemyHealth = (EnemyHealth)enemy.GetComponent("EnemyHealth");
 
             SendMessage("SpawnAndDestroyExplosion");
 

@@ -40,7 +40,7 @@ public class Bullet : MonoBehaviour {
 		if (other.CompareTag ("Enemy")) {
 			var hitBox = other.transform;
 		
-			EnemyHealth enemyC = hitBox.transform.GetComponent("EnemyHealth") as EnemyHealth;
+			EnemyHealth enemyC = hitBox.GetComponent("EnemyHealth") as EnemyHealth;
 			
 			if (hitBox != null && enemyC._mobShielded == false) {
 				// Shield absorbs first; the hit that empties it also takes the full bulletDamage

@@ -96,7 +96,7 @@ public class EndingBlackHole : MonoBehaviour
 
         // Each timer threshold below is checked with ">" every frame, so once passed, its block
         // repeats each frame; the later MissionText assignment in this method wins.
-        timer += Time.deltaTime * 1;
+        timer += Time.deltaTime;
 		Scale -= Time.deltaTime * ScaleSpeed;
         // Scale only shrinks while timer is 0 or less; once timer is positive ScaleSpeed is 0
         // until 4 s, then 0.1 shrinks it by 0.1 per second, e.g. from 5 to 0 takes 50 s.

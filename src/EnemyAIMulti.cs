@@ -122,7 +122,6 @@ public class EnemyAIMulti : MonoBehaviour
 				UnityEngine.Object.Instantiate(this.AmmoType2, base.transform.position, base.transform.rotation);
 			}
 		}
-		yield break;
 	}
 
 	private void Update()
@@ -177,9 +176,8 @@ public class EnemyAIMulti : MonoBehaviour
 		this.cooldown += Time.deltaTime;
 		if (this.cooldown >= this.shootingSpeed && this._shooter)
 		{
-			// SpawnBullet is a coroutine, so SendMessage calling it only builds the iterator and
-			// never runs it; firing depends on whatever handles this message, and the wait steps
-			// inside take effect only if it is started with StartCoroutine.
+			// SendMessage starts SpawnBullet as a coroutine, so its waits run over the following
+			// frames.
 			base.SendMessage("SpawnBullet");
 		}
 		// The reset runs after the fire check, so a frame where cooldown has reached shootingSpeed

@@ -805,9 +805,7 @@ public class EnemyAImovement : MonoBehaviour {
 		if (WingBoss != null){
 			
 			if (mobRotationWhenMoving < 30){
-			if (mobRotationWhenMoving < 30){
 			mobRotationWhenMoving += Time.deltaTime*45;
-			}
 			}
 			
 		}

@@ -296,8 +296,7 @@ public class GameSettings : MonoBehaviour {
 			OnScreenHud.gameObject.SetActive(false); 
 			// The mouse-follow script is switched off for the ending; the unpaused branch of OnGUI
 			// enables it again.
-			ObjectFollowMouseClick script = (ObjectFollowMouseClick)(transform.GetComponent("ObjectFollowMouseClick"));
-			script.enabled = false;
+			_ofmc.enabled = false;
 			_title = false;
 			_cutscene = true;
 			_missionInProgress = false;

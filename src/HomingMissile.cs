@@ -116,7 +116,7 @@ public class HomingMissile : MonoBehaviour
         {
             Camera.main.orthographicSize = 7.2f;
             Transform enemy = other.transform;
-            EnemyHealth enemyHealth = (EnemyHealth)enemy.transform.GetComponent("EnemyHealth");
+            EnemyHealth enemyHealth = (EnemyHealth)enemy.GetComponent("EnemyHealth");
 
             SendMessage("SpawnAndDestroyExplosion");
             // Shielded enemies take no rocket damage, though the explosion and sound still happen.

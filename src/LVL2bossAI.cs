@@ -208,9 +208,8 @@ public class LVL2bossAI : MonoBehaviour
 	/// </summary>
 	IEnumerator FireAtAnimationEnd()
 	{
-		int _action = 0;
 		// The int overload excludes the upper bound, so only 0, 1 or 2 come out.
-		_action = Random.Range(0, 3);
+		int _action = Random.Range(0, 3);
 		switch (_action) {
 		case 0:
 			GetComponent<Animation>().CrossFade("attack");

@@ -438,8 +438,7 @@ public class PlayerHealth : MonoBehaviour
 					CURShield=MAXShield;
 					Ship.gameObject.SetActive(true);
 					_respawn=false;
-					GameObject[] enemies;
-					enemies=GameObject.FindGameObjectsWithTag("Enemy");
+					GameObject[] enemies=GameObject.FindGameObjectsWithTag("Enemy");
 					for(int i=0;i<enemies.Length;i++){
 						Destroy(enemies[i]);
 					}

@@ -83,7 +83,7 @@ public class Rocket : MonoBehaviour{
 			// Zooms the camera out. SpecialWeaponScript.Update eases the size back toward 7.
 			Camera.main.orthographicSize = 8f;
 			var Enemy = other.transform;
-			var enemyhealth = (EnemyHealth)Enemy.transform.GetComponent("EnemyHealth");	
+			var enemyhealth = (EnemyHealth)Enemy.GetComponent("EnemyHealth");	
 			SendMessage("SpawnAndDestroyExplosion");
 			// Damage hits the shield first. Health is reduced only when the shield is at or below
 			// zero after this hit, so the hit that breaks the shield also lands its full damage on

@@ -59,10 +59,9 @@ public class Traps : MonoBehaviour {
 		if (_ObstacleIncreaseSpeed) {_LST = GameObject.FindGameObjectWithTag ("LvL2").transform.GetComponent<LandscapeTravel>();}
 		
 		if (_vent) {
-			int randomRotate = 0;
 			// The int overload excludes the max, giving only 0 or 1, so the default case is never
 			// taken.
-			randomRotate = Random.Range (0,2);
+			int randomRotate = Random.Range (0,2);
 			
 			switch (randomRotate) {
 				case 0:
