@@ -60,7 +60,7 @@ public static class PlayerPrefsX
         {
             // Each part must parse as True or False. Any other text under this key makes
             // Convert.ToBoolean throw a FormatException.
-            string[] parts = PlayerPrefs.GetString(key).Split("|"[0]);
+            string[] parts = PlayerPrefs.GetString(key).Split('|');
             bool[] values = new bool[parts.Length];
             for (int i = 0; i < parts.Length; i++)
             {
@@ -114,7 +114,7 @@ public static class PlayerPrefsX
     {
         if (PlayerPrefs.HasKey(key))
         {
-            string[] parts = PlayerPrefs.GetString(key).Split("|"[0]);
+            string[] parts = PlayerPrefs.GetString(key).Split('|');
             int[] values = new int[parts.Length];
             for (int i = 0; i < parts.Length; i++)
             {
@@ -169,7 +169,7 @@ public static class PlayerPrefsX
     {
         if (PlayerPrefs.HasKey(key))
         {
-            string[] parts = PlayerPrefs.GetString(key).Split("|"[0]);
+            string[] parts = PlayerPrefs.GetString(key).Split('|');
             float[] values = new float[parts.Length];
             for (int i = 0; i < parts.Length; i++)
             {
@@ -218,7 +218,7 @@ public static class PlayerPrefsX
     /// </summary>
     public static bool SetStringArray(string key, params string[] stringArray)
     {
-        if (!SetStringArray(key, "\n"[0], stringArray))
+        if (!SetStringArray(key, '\n', stringArray))
         {
             return false;
         }
@@ -242,7 +242,7 @@ public static class PlayerPrefsX
     {
         if (PlayerPrefs.HasKey(key))
         {
-            return PlayerPrefs.GetString(key).Split("\n"[0]);
+            return PlayerPrefs.GetString(key).Split('\n');
         }
         return new string[0];
     }
@@ -270,6 +270,6 @@ public static class PlayerPrefsX
 
     public static string[] GetStringArray(string key, string defaultValue, int defaultSize)
     {
-        return GetStringArray(key, "\n"[0], defaultValue, defaultSize);
+        return GetStringArray(key, '\n', defaultValue, defaultSize);
     }
 }
