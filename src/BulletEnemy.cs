@@ -203,7 +203,7 @@ public class BulletEnemy : MonoBehaviour {
 			transform.parent = other.transform;
 			
 			if (Blood != null) {
-				Transform blood = Instantiate(Blood, new Vector3(transform.position.x, transform.position.y+1, transform.position.z), Quaternion.Euler (0f,0f,0f)) as Transform;
+				Transform blood = Instantiate(Blood, new Vector3(transform.position.x, transform.position.y+1, transform.position.z), Quaternion.identity) as Transform;
 				blood.LookAt(Camera.main.transform);
 			}
 			if (_goRight || _goUp || _goDown || _goForward) {

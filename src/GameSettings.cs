@@ -191,7 +191,7 @@ public class GameSettings : MonoBehaviour {
 					playMusicOnce = false;
 				}
 				
-				Camera.main.transform.rotation = Quaternion.Euler(0,0,0);
+				Camera.main.transform.rotation = Quaternion.identity;
 				_mainMenu = true;
 				ShipScreenBG.gameObject.SetActive(false);
 				ShipScreenButtons.gameObject.SetActive(false);
@@ -483,7 +483,7 @@ public class GameSettings : MonoBehaviour {
 						_SwS.transform.GetComponent<AudioSource>().PlayOneShot(ButtonClickAccepted);
 						_pauseGame = !_pauseGame;
 						// Resuming a mission moves the player's parent back to the origin.
-						PC.Instance.transform.parent.position = new Vector3(0,0,0);
+						PC.Instance.transform.parent.position = Vector3.zero;
 					}
 				}
 				
@@ -734,7 +734,7 @@ public class GameSettings : MonoBehaviour {
 				// Unpaused play uses a fixed camera pose, undoing the LookAt and zoom from the
 				// pause screen.
 				Camera.main.transform.position = new Vector3(5.8f,0.9f,-21.6f);
-				Camera.main.transform.rotation = Quaternion.Euler(0,0,0);
+				Camera.main.transform.rotation = Quaternion.identity;
 				
 				ShipScreenBG.gameObject.SetActive(false);
 				ShipScreenButtons.gameObject.SetActive(false);

@@ -2,7 +2,7 @@ using UnityEngine;
 
 [AddComponentMenu("Player/Player Character Stats")]
 public class PC : MonoBehaviour {
-	public static Vector3 startingPos = new Vector3(0,0,0);
+	public static Vector3 startingPos = Vector3.zero;
 
 	// Our instance
 	static PC instance = null;
@@ -19,7 +19,7 @@ public class PC : MonoBehaviour {
 			{
 			// Create the player from the resources folder
 				GameObject g = Instantiate(Resources.Load(MALE_MODEL_PATH),
-			                           new Vector3(0,0,0),
+			                           Vector3.zero,
 			                           Quaternion.identity) as GameObject;
 			// Load in the PC component
 				PC playerInstance = g.GetComponent<PC>();

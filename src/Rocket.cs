@@ -22,7 +22,7 @@ public class Rocket : MonoBehaviour{
 	private void Start (){
 		// The spawn rotation is cleared here. Update then sets the heading from launchDegree every
 		// frame, so any prefab rotation is ignored.
-		transform.rotation = Quaternion.Euler(0, 0, 0);
+		transform.rotation = Quaternion.identity;
 		_SwS = PC.Instance.transform.GetComponent<SpecialWeaponScript>();
 		// Starts the lifetime countdown by name. A rocket that never hits anything still goes away
 		// after destroyTimer seconds.

@@ -173,7 +173,7 @@ public class SaveAndLoad : MonoBehaviour {
 			// after opening, then turns itself off.
 			if(_rotateOnce)
 			{
-				PC.Instance.transform.rotation = Quaternion.Euler(0, 0, 0); //set player rotation to 0 so it will face the camera
+				PC.Instance.transform.rotation = Quaternion.identity; //set player rotation to 0 so it will face the camera
 				// Stores the current spot before moving, so closing returns the player to where
 				// they stood, not where they stood at start.
 				TeleportBack.transform.position = PC.Instance.transform.position;
