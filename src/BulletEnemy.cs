@@ -29,7 +29,7 @@ public class BulletEnemy : MonoBehaviour {
 	public bool _goRight,_goLeft,_goUp,_goDown,_goForward,_followPlayer,_mechatron,_mechatronWithBulletFollow;
 	
 	public bool _blackHole;
-	private float r;
+	private float patternRoll;
 	
 	
 	public float timer;
@@ -59,22 +59,22 @@ public class BulletEnemy : MonoBehaviour {
 	void Start () {
 		
 		if (_mechatron) {
-			if (_mechatronWithBulletFollow) {r = 130;}
+			if (_mechatronWithBulletFollow) {patternRoll = 130;}
 			// The int overload gives whole numbers 0 to 124. With strict bounds, 0, 33, 66 and 100
 			// match no band, and the follow value 130 matches none, so inspector flags stay as
 			// they are.
-			if (_mechatronWithBulletFollow == false) {r = Random.Range(0,125);}
+			if (_mechatronWithBulletFollow == false) {patternRoll = Random.Range(0,125);}
 			
-			if (r > 0 && r < 33) {
+			if (patternRoll > 0 && patternRoll < 33) {
 				_parabola = true; _rocket = true; _goForward = false; _rocketUp = false;
 				}
-			if (r > 33 && r < 66) {
+			if (patternRoll > 33 && patternRoll < 66) {
 				_goForward = false; _parabola = false; _rocket = true; _rocketUp = false;
 				}
-			if (r > 66 && r < 100) {
+			if (patternRoll > 66 && patternRoll < 100) {
 				_goForward = false; _parabola = true; _rocket = true; _rocketUp = true;
 				}
-			if (r > 100 && r < 125) {
+			if (patternRoll > 100 && patternRoll < 125) {
 				_goForward = true; _parabola = false; _rocket = false; _rocketUp = false;
 				}
 		}

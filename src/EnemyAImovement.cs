@@ -106,7 +106,7 @@ public class EnemyAImovement : MonoBehaviour {
 	public float b;
 	public float c;	
 	
-	private float r;
+	private float spinRate;
 	
 	
 	public AudioClip spinnerRelease;
@@ -420,12 +420,12 @@ public class EnemyAImovement : MonoBehaviour {
 					
 					if (moveSeconds > 1){
 						
-						// r is never reset, so the spin keeps accelerating: r grows 800 per second
-						// and spinningSpeed grows by r per second.
-						r += Time.deltaTime*800;
+						// spinRate is never reset, so the spin keeps accelerating: spinRate grows 800
+						// per second and spinningSpeed grows by spinRate per second.
+						spinRate += Time.deltaTime*800;
 						
 						
-						spinningSpeed += Time.deltaTime*r;
+						spinningSpeed += Time.deltaTime*spinRate;
 						
 					MoveNone();
 					}

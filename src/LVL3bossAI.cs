@@ -35,7 +35,7 @@ public class LVL3bossAI : MonoBehaviour
 
 	private bool _addShieldAtFrenzy;
 
-	float b1;
+	float torsoYaw;
 	private bool _leanDown;
 
 	void Awake ()
@@ -75,9 +75,9 @@ public class LVL3bossAI : MonoBehaviour
 	}
 	void Update ()
 	{
-		// b1 adds 0 to 180 degrees of yaw to the torso. LookAt further down overrides it in the
-		// same frame while facing the player.
-		Torso.transform.eulerAngles = new Vector3(0f, 90 + b1, 0);
+		// torsoYaw adds 0 to 180 degrees of yaw to the torso. LookAt further down overrides it in
+		// the same frame while facing the player.
+		Torso.transform.eulerAngles = new Vector3(0f, 90 + torsoYaw, 0);
 
 		seconds += Time.deltaTime;
 		// An 8 second cycle: exposed below 4, shielded from 4 to 8 unless in frenzy. At exactly 4
@@ -118,19 +118,19 @@ public class LVL3bossAI : MonoBehaviour
 			Vector3 direction = PC.Instance.transform.position;
 			Torso.transform.LookAt(direction);
 			_eh._mobShielded = false;
-			if(b1 < 180)
+			if(torsoYaw < 180)
 			{
 				// Grows about 2 degrees per frame, not per second, so the turn speed depends on
 				// frame rate.
-				b1 += Time.deltaTime + 2;
+				torsoYaw += Time.deltaTime + 2;
 			}
 		}
 		if(!_rotateTowardsPlayer)
 		{
 			_eh._mobShielded = true;
-			if(b1 > 0)
+			if(torsoYaw > 0)
 			{
-				b1 -= Time.deltaTime + 2;
+				torsoYaw -= Time.deltaTime + 2;
 			}
 		}
 		// Fires one FireDelay volley each time the timer reaches cooldown; a cooldown of 0 sends

@@ -15,7 +15,7 @@ public class ShipIdleFloat : MonoBehaviour {
     public bool _rotateFloatOnWater;
     public bool _rotateFloatOnWaterThisObject;
     public bool _rotate;
-    float playerOffset;
+    float rotationOffset;
 
     private void Start() {
         // Half the instances spin one way and half the other, chosen once at start.
@@ -30,17 +30,17 @@ public class ShipIdleFloat : MonoBehaviour {
     void Update()
     {
         if (_rotateFloatOnWater)
-            transform.GetChild(0).rotation = Quaternion.Euler(0, 180, playerOffset);
+            transform.GetChild(0).rotation = Quaternion.Euler(0, 180, rotationOffset);
 
         if (_rotateFloatOnWaterThisObject)
         {
-            transform.rotation = Quaternion.Euler(270 + playerOffset,90,0);
+            transform.rotation = Quaternion.Euler(270 + rotationOffset,90,0);
         
             // The wrap only runs in this branch and only for growing offsets; decreasing offsets
             // are never wrapped.
-            if (playerOffset > 360)
+            if (rotationOffset > 360)
             {
-                playerOffset = 0;
+                rotationOffset = 0;
             }
         }
         
@@ -52,9 +52,9 @@ public class ShipIdleFloat : MonoBehaviour {
         if (timer < floatSpeedSwitch)
         {
             if (_rotate)
-                playerOffset += Time.deltaTime * rotationSpeed;
+                rotationOffset += Time.deltaTime * rotationSpeed;
             else
-                playerOffset -= Time.deltaTime * rotationSpeed;
+                rotationOffset -= Time.deltaTime * rotationSpeed;
 
             _shipUp = true;
             _shipDown = false;
@@ -63,9 +63,9 @@ public class ShipIdleFloat : MonoBehaviour {
         if (timer > floatSpeedSwitch)
         {
             if (_rotate)
-                playerOffset += Time.deltaTime * rotationSpeed;
+                rotationOffset += Time.deltaTime * rotationSpeed;
             else
-                playerOffset -= Time.deltaTime * rotationSpeed;
+                rotationOffset -= Time.deltaTime * rotationSpeed;
             
             _shipUp = false;
             _shipDown = true;
